@@ -1,0 +1,12 @@
+using System;
+namespace OBVETEC.Entites.Exceptions
+{
+    /// <summary>
+    /// Thrown with no message, so catch it by its type.
+    /// </summary>
+    public class RequestTooBigException : Exception
+    {
+        public RequestTooBigException()
+        {}
+    }
+}

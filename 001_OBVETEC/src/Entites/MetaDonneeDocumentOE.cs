@@ -1,0 +1,8 @@
+namespace OBVETEC.Entites
+{
+    public class MetaDonneeDocumentOE
+    {
+        public string cle { get; set; }
+        public string valeur { get; set; }
+    }
+}

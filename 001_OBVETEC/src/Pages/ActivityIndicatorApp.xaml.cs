@@ -1,0 +1,33 @@
+using System.Linq.Expressions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace OBVETEC.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ActivityIndicatorApp : StackLayout
+    {
+        public static BindableProperty IsBusyProperty =
+            BindableProperty.Create<ActivityIndicatorApp, bool>(
+                p => p.IsBusy, default(bool), propertyChanged: null);
+
+        bool isbusy;
+
+        public bool IsBusy
+        {
+            get { return isbusy; }
+            set
+            {
+                isbusy = value;
+                // Notifies bindings whose source is this view; the XAML bindings here read IsBusy
+                // from the inherited BindingContext instead.
+                OnPropertyChanged(nameof(IsBusy));
+            }
+        }
+
+        public ActivityIndicatorApp()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using OBVETEC.Tools;
+using Newtonsoft.Json.Linq;
+using System.Threading.Tasks;
+
+namespace OBVETEC.Services.Impl
+{
+    /// <summary>
+    /// Fetches the permission map that UserHelper.Permissions is read from elsewhere.
+    /// </summary>
+    class PermissionRestService : IPermissionRestService
+    {
+        public async Task<Dictionary<string, Object>> GetPermissionsList(string numAdherent)
+        {
+            JObject data;
+            try
+            {
+                Dictionary<string, object> res = new Dictionary<string, object>();
+                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v1/espaceadherent/permissions/" + numAdherent);
+                await Task.Run(() =>
+                {
+                    // Values stay untyped, so callers call ToString on them, as
+                    // DocumentJuridiqueRestService does.
+                    res = data.ToObject<Dictionary<string, object>>();
+                });
+                return res;
+            }
+            catch (InvalidOperationException ex) {
+                throw ex;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,50 @@
+#pragma warning disable 1591
+
+namespace OBVETEC.Droid {
+    
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.1.111")]
+    public partial class Resource {
+        public partial class Attribute {
+            
+            /// <summary>
+            ///  Makes sure the resource ID's are loaded.
+            /// </summary>
+            static Attribute() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Attribute() {
+            }
+        }
+        
+        public partial class Boolean {
+            
+            // aapt resource value: 0x7F040000
+            public const int abc_action_bar_embed_tabs = 2130968576;
+            
+            // aapt resource value: 0x7F040001
+            public const int abc_config_actionMenuItemAllCaps = 2130968577;
+            
+            // aapt resource value: 0x7F040002
+            public const int config_materialPreferenceIconSpaceReserved = 2130968578;
+            
+            // aapt resource value: 0x7F040003
+            public const int is_tablet = 2130968579;
+            
+            // aapt resource value: 0x7F040004
+            public const int mtrl_btn_textappearance_all_caps = 2130968580;
+            
+            /// <summary>
+            ///  Makes sure the resource ID's are loaded.
+            /// </summary>
+            static Boolean() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Boolean() {
+            }
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+
+using Android.Content;
+using OBVETEC.Entites;
+using Xamarin.Essentials;
+using System.IO;
+using Android.Graphics;
+using AndroidX.Core.Content;
+using Android.OS;
+
+namespace OBVETEC.Droid.ViewServices
+{
+    public class CameraProvider : OBVETEC.Services.ViewServices.ICameraProvider
+    {
+        static Java.IO.File file;
+        static Java.IO.File compressedFile;
+        static Java.IO.File pictureDirectory;
+
+        // Max de largeur et hauteur pour pour redimensionner la photo choisie 
+        static float MAX_HEIGHT = 1500;
+        static float MAX_WIDTH = 1500;
+        static TaskCompletionSource<CameraResult> tcs;
+        /// <summary>
+        /// The camera app writes the full-size photo into the file given through the provider URI.
+        /// OnResult later completes the task returned here.
+        /// </summary>
+        public Task<CameraResult> TakePictureAsync(string appName)
+        {
+            var intent = new Intent(Android.Provider.MediaStore.ActionImageCapture);
+
+            // Photos go under the app's external cache folder, in a subfolder named after appName,
+            // which is created on first use.
+            pictureDirectory = new Java.IO.File(Platform.CurrentActivity.ApplicationContext.ExternalCacheDir, appName);
+
+            if (!pictureDirectory.Exists())
+            {
+                pictureDirectory.Mkdirs();
+            }
+            // Each call gets fresh random file names, so two shots never overwrite each other's
+            // files.
+            file = new Java.IO.File(pictureDirectory, string.Format("photo_{0}.jpg", Guid.NewGuid()));
+            compressedFile = new Java.IO.File(pictureDirectory, string.Format("photo_compressed_{0}.jpg", Guid.NewGuid()));
+
+            intent.PutExtra(Android.Provider.MediaStore.ExtraOutput, FileProvider.GetUriForFile(Platform.CurrentActivity, "fr.melrono.OBVETEC.provider", file));
+            Platform.CurrentActivity.StartActivityForResult(intent, MainActivity.TakeImageId);
+            // tcs is static and replaced on every call, so only the latest request can be
+            // completed by OnResult.
+            tcs = new TaskCompletionSource<CameraResult>();
+            return tcs.Task;
+        }
+        /// <summary>
+        /// OnActivity for Take picture
+        /// </summary>
+        /// <param name="requestCode"></param>
+        /// <param name="resultCode"></param>
+        public static void OnResult(int requestCode, Android.App.Result resultCode)
+        {
+            if (requestCode == MainActivity.TakeImageId)
+            {
+                if (resultCode == Android.App.Result.Canceled)
+                {
+                    tcs.TrySetResult(null);
+                    return;
+                }
+
+                if (resultCode != Android.App.Result.Ok)
+                {
+                    tcs.TrySetException(new Exception("Unexpected error"));
+                    return;
+                }
+                //1) get byte array of image into memory
+                byte[] imageData = ResizeImageAndroid(GetBitmapFromCache(file.Path), MAX_WIDTH, MAX_HEIGHT);
+                // The full-size original is removed once its bytes are in memory; only the
+                // compressed copy is kept.
+                file.DeleteOnExit();
+                file.Delete();
+
+                //2) Save the file after resize on memory
+
+                using (FileStream fs = new FileStream(compressedFile.Path, FileMode.Create))
+                    fs.Write(imageData, 0, imageData.Length);
+                imageData = null;
+
+                //3) return new image file
+                var result = new CameraResult();
+                result.Picture = Xamarin.Forms.ImageSource.FromFile(compressedFile.Path);
+                result.FilePath = compressedFile.Path;
+                tcs.TrySetResult(result);
+
+            }
+        }
+        /// <summary>
+        /// Resize and image from byte array
+        /// </summary>
+        /// <param name="imageData">image to resize</param>
+        public static byte[] ResizeImageAndroid(byte[] imageData, float width, float height)
+        {
+            // Load the bitmap
+            Bitmap bitmapeOrigine = BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length);
+            float finalWidth, finalHeight;
+
+            //Largeur et Hauteur de l'image origine
+            float w = bitmapeOrigine.Width;
+            float h = bitmapeOrigine.Height;
+
+            // Largueur et Hauteur de resise
+            float rApport = height / h;
+            float rTaille = width / w;
+            // Max of the two ratios makes the smaller side fit the bound, so the other side can
+            // exceed it. A 3000x2000 photo gives ratios 0.5 and 0.75, so the result is 2250x1500.
+            // Smaller images are scaled up the same way.
+            float rFinal = Java.Lang.Math.Max(rApport, rTaille);
+
+            finalWidth = (new Java.Lang.Float(w * rFinal)).IntValue();
+            finalHeight = (new Java.Lang.Float(h * rFinal)).IntValue();
+
+            Bitmap newbitmapeResized = Bitmap.CreateScaledBitmap(bitmapeOrigine, (int)finalWidth, (int)finalHeight, false);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                // JPEG quality 75 out of 100.
+                newbitmapeResized.Compress(Bitmap.CompressFormat.Jpeg, 75, ms);
+                return ms.ToArray();
+            }
+        }
+        public static byte[] GetBitmapFromCache(string fileName)
+        {
+            return System.IO.File.ReadAllBytes(fileName);
+        }
+    }
+}
