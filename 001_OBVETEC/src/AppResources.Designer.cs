@@ -250,6 +250,15 @@ namespace OBVETEC {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Fermer.
+        /// </summary>
+        public static string btFermer {
+            get {
+                return ResourceManager.GetString("btFermer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Télécharger.
         /// </summary>
         public static string btTelecharger {
@@ -273,6 +282,15 @@ namespace OBVETEC {
         public static string CarteTPBtRecevoirmacarteTP {
             get {
                 return ResourceManager.GetString("CarteTPBtRecevoirmacarteTP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Télécharger ma carte Tiers Payant.
+        /// </summary>
+        public static string CarteTPBtTelechargermacarteTP {
+            get {
+                return ResourceManager.GetString("CarteTPBtTelechargermacarteTP", resourceCulture);
             }
         }
         
@@ -597,6 +615,24 @@ namespace OBVETEC {
         public static string ContratPageBeneficiaires {
             get {
                 return ResourceManager.GetString("ContratPageBeneficiaires", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Corps du message problème attestation.
+        /// </summary>
+        public static string ContratPageProblemeDroitAttestationContenu {
+            get {
+                return ResourceManager.GetString("ContratPageProblemeDroitAttestationContenu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Titre message problème attestation.
+        /// </summary>
+        public static string ContratPageProblemeDroitAttestationEntete {
+            get {
+                return ResourceManager.GetString("ContratPageProblemeDroitAttestationEntete", resourceCulture);
             }
         }
         
@@ -2010,6 +2046,24 @@ namespace OBVETEC {
         public static string InformationsPersonnellesLabelTitre {
             get {
                 return ResourceManager.GetString("InformationsPersonnellesLabelTitre", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Pour réinitialiser votre mot de passe, touchez ce texte : la page de réinitialisation s\'ouvrira dans votre navigateur.
+        /// </summary>
+        public static string InformationsResetMdpTexte {
+            get {
+                return ResourceManager.GetString("InformationsResetMdpTexte", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Mot de passe oublié.
+        /// </summary>
+        public static string InformationsResetMdpTitle {
+            get {
+                return ResourceManager.GetString("InformationsResetMdpTitle", resourceCulture);
             }
         }
         
