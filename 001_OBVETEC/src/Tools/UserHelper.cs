@@ -136,7 +136,7 @@ namespace OBVETEC.Tools
             }
         }
 
-        public static bool IsGrasSavoye()
+        public static bool IsIxraTia()
         {
             return isGrasSavoye;
         }

@@ -10,6 +10,8 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.AppMobileRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

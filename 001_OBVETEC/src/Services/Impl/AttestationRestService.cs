@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.AttestationRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     class AttestationRestService : IAttestationRestService

@@ -8,6 +8,8 @@ using System;
 using Xamarin.Forms;
 using System.Collections.Generic;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.AuthentificationRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     class AuthentificationRestService : IAuthentificationRestService

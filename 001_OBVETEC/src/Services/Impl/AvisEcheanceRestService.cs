@@ -9,6 +9,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.AvisEcheanceRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

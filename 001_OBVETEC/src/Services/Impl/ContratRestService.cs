@@ -11,6 +11,8 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.ContratRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

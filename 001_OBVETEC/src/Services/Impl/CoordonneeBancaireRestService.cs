@@ -6,6 +6,8 @@ using OBVETEC.Tools;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.CoordonneeBancaireRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

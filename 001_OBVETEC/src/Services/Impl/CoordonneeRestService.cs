@@ -10,6 +10,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using OBVETEC.Entites.Coordonnee;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.CoordonneeRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

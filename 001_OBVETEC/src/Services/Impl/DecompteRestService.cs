@@ -10,6 +10,8 @@ using OBVETEC.Entites;
 using OBVETEC.Entites.Personne;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.DecompteRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>

@@ -7,6 +7,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.DocumentJuridiqueRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -40,11 +42,11 @@ namespace OBVETEC.Services.Impl
                 // missing, neither is sent.
                 if(!string.IsNullOrEmpty(autorisationARM) && !string.IsNullOrEmpty(autorisationAnciennaute))
                 {
-                    data = await HttpHelper.GetAsync(string.Concat("https://api2.mutuelle.example/", "api/v2/attestations/juridiques/", numAdherent, "?statutRiRmSante=", autorisationAnciennaute , "&statutRiRmPrev=", autorisationARM));
+                    data = await HttpHelper.GetAsync(string.Concat(HttpHelper.host, "api/v2/attestations/juridiques/", numAdherent, "?statutRiRmSante=", autorisationAnciennaute , "&statutRiRmPrev=", autorisationARM));
                 }
                 else
                 {
-                   data = await HttpHelper.GetAsync(string.Concat("https://api2.mutuelle.example/", "api/v2/attestations/juridiques/", numAdherent));
+                   data = await HttpHelper.GetAsync(string.Concat(HttpHelper.host, "api/v2/attestations/juridiques/", numAdherent));
                 }
 
                 List<DocumentJuridiqueDisponible> res = new List<DocumentJuridiqueDisponible>();
@@ -77,7 +79,7 @@ namespace OBVETEC.Services.Impl
         {
             try
             {
-                byte[] data = await HttpHelper.GetByteDocAsync(string.Concat("https://api2.mutuelle.example/", "api/v2/attestations/juridiques/", typeDocument, "/", nomDocument, "/generees"));
+                byte[] data = await HttpHelper.GetByteDocAsync(string.Concat(HttpHelper.host, "api/v2/attestations/juridiques/", typeDocument, "/", nomDocument, "/generees"));
                 string res = null;
                 await Task.Run(() =>
                 {
@@ -120,7 +122,7 @@ namespace OBVETEC.Services.Impl
                     valeursGabarit = valeursGabarit
                 };
                 string json = JsonConvert.SerializeObject(envoyerDocuemntParEmailParamsOE);
-                await HttpHelper.PostAsync(string.Concat("https://api2.mutuelle.example/", "api/v2/attestations/juridiques/", typeDocument, "/", nomDocument, "/envoyerParEmail"), json);
+                await HttpHelper.PostAsync(string.Concat(HttpHelper.host, "api/v2/attestations/juridiques/", typeDocument, "/", nomDocument, "/envoyerParEmail"), json);
                 // True means only that PostAsync did not throw; the response body is not examined.
                 return true;
             }

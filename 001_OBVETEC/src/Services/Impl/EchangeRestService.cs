@@ -7,6 +7,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.EchangeRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -25,7 +27,7 @@ namespace OBVETEC.Services.Impl
                 // Null properties are left out of the JSON, so unset optional fields are sent as
                 // absent, not as null.
                 string json = JsonConvert.SerializeObject(echangeOE, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
-                await HttpHelper.PostAsync(string.Concat("https://api2.mutuelle.example/", "api/v2/echange/enregistrer"), json);
+                await HttpHelper.PostAsync(string.Concat(HttpHelper.host, "api/v2/echange/enregistrer"), json);
                 return true;
             }
             catch (InvalidOperationException ex) {
@@ -37,13 +39,13 @@ namespace OBVETEC.Services.Impl
             }
         }
 
-        public async Task<bool> PostEchangeGrasSavoyeAsync(EchangeEnrichi echangeOE)
+        public async Task<bool> PostEchangeIxraTiaAsync(EchangeEnrichi echangeOE)
         {
             try
             {
                 string json = JsonConvert.SerializeObject(echangeOE, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                 // Uses the v1 appmobile endpoint, unlike PostEchangeAsync, which uses v2.
-                await HttpHelper.PostAsync(string.Concat("https://api2.mutuelle.example/", "api/v1/appmobile/echange/enregistrergs"), json);
+                await HttpHelper.PostAsync(string.Concat(HttpHelper.host, "api/v1/appmobile/echange/enregistrergs"), json);
                 return true;
             }
             catch (InvalidOperationException ex)
@@ -61,7 +63,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/echange/consulterTypeDemande");
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/echange/consulterTypeDemande");
                 Dictionary<string, string> res = new Dictionary<string, string>();
                 await Task.Run(() =>
                 {

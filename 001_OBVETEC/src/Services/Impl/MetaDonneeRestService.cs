@@ -6,6 +6,8 @@ using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.MetaDonneeRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -43,7 +45,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/domaines?code=" + codeMetadonnee);
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/domaines?code=" + codeMetadonnee);
                 List<Domaine> res = null;
                 await Task.Run(() =>
                 {

@@ -4,6 +4,8 @@ using OBVETEC.Tools;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.PermissionRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -17,7 +19,7 @@ namespace OBVETEC.Services.Impl
             try
             {
                 Dictionary<string, object> res = new Dictionary<string, object>();
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v1/espaceadherent/permissions/" + numAdherent);
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/espaceadherent/permissions/" + numAdherent);
                 await Task.Run(() =>
                 {
                     // Values stay untyped, so callers call ToString on them, as

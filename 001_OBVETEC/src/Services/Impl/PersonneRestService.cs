@@ -6,6 +6,8 @@ using OBVETEC.Tools;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.PersonneRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -22,7 +24,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v3/personnes?bpu=" + bpu + "&typeRecherche=RECHERCHE_PAR_BPU");
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v3/personnes?bpu=" + bpu + "&typeRecherche=RECHERCHE_PAR_BPU");
                 List<Personne> res = null;
                 await Task.Run(() =>
                 {

@@ -8,6 +8,8 @@ using OBVETEC.Tools;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms.Maps;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.ProfessionnelSanteRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -19,7 +21,7 @@ namespace OBVETEC.Services.Impl
         {
             try
             {
-                string urlApiGoogleMaps = "https://maps.googleapis.com/maps/api/geocode/json?address={0}&key={1}";
+                string urlApiGoogleMaps = HttpHelper.BaseUrl("OBVETEC_GEOCODING_URL", "https://maps.googleapis.com/") + "maps/api/geocode/json?address={0}&key={1}";
                 // Spaces become "+"; other characters in the address are sent unescaped.
                 JObject data = await HttpHelper.GetAsync(string.Format(urlApiGoogleMaps, adresse.Replace(" ", "+"), "YOUR_GOOGLE_MAPS_API_KEY"));
                 // Only the first geocoding result is used.
@@ -39,7 +41,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/geolocalisation/categorie?organisme=ALMERYS");
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/geolocalisation/categorie?organisme=ALMERYS");
                 List<CodeProfessionnelSante> res = new List<CodeProfessionnelSante>();
                 await Task.Run(() =>
                 {
@@ -94,7 +96,7 @@ namespace OBVETEC.Services.Impl
                 List < ProSantePageItem > res = null;
                 if (isAlmerys)
                 {
-                    JObject data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/geolocalisation/professionnelssante?numAdherent=" + numAdherent +
+                    JObject data = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/geolocalisation/professionnelssante?numAdherent=" + numAdherent +
                        "&latitude=" + latitude.ToString(nfi) + "&longitude=" + longitude.ToString(nfi) + "&code=" + codes + "&organisme=ALMERYS" + facultatif);
 
                     await Task.Run(() =>
@@ -119,7 +121,7 @@ namespace OBVETEC.Services.Impl
 
                 // Traçage spécifique ITELIS
                 if (isItelis) { 
-                    JObject data2 = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/geolocalisation/professionnelssante?numAdherent=" + numAdherent +
+                    JObject data2 = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/geolocalisation/professionnelssante?numAdherent=" + numAdherent +
                                               "&latitude=" + latitude.ToString(nfi) + "&longitude=" + longitude.ToString(nfi) + "&code=" + codes + "&organisme=ITELIS" + facultatif);
 
                     List < ProSantePageItem > res2 = null;

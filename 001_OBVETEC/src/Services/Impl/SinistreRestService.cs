@@ -7,6 +7,8 @@ using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 using OBVETEC.Entites.DocumentGED;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.SinistreRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -23,7 +25,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v1/prevoyance/decompte/" + numAdherent);
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/prevoyance/decompte/" + numAdherent);
                 List<Decaissement> res = new List<Decaissement>();
                 await Task.Run(() =>
                 {
@@ -60,7 +62,7 @@ namespace OBVETEC.Services.Impl
             {
                 // Same path as the payment list plus "/pdf"; this one returns document entries,
                 // not amounts.
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v1/prevoyance/decompte/" + numAdherent + "/pdf");
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/prevoyance/decompte/" + numAdherent + "/pdf");
                 List<DocumentGED> res = new List<DocumentGED>();
                 await Task.Run(() =>
                 {

@@ -6,6 +6,8 @@ using OBVETEC.Entites.Suivi;
 using OBVETEC.Tools;
 using Newtonsoft.Json.Linq;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.SuiviDemandesRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -18,7 +20,7 @@ namespace OBVETEC.Services.Impl
             JObject data;
             try
             {
-                data = await HttpHelper.GetAsync("https://api2.mutuelle.example/" + "api/v2/echange/suivi?numeroAdherent=" + numAdherent);
+                data = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/echange/suivi?numeroAdherent=" + numAdherent);
                 List<Demande> res = new List<Demande>();
                 await Task.Run(() =>
                 {

@@ -6,6 +6,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Services.Impl.WebTransfertRestService))]
+
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
@@ -18,7 +20,7 @@ namespace OBVETEC.Services.Impl
             try
             {
                 string json = JsonConvert.SerializeObject(pliGedOE, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
-                JObject response = await HttpHelper.PostAsync("https://api2.mutuelle.example/" + "api/v2/pliged?tache=true", json);
+                JObject response = await HttpHelper.PostAsync(HttpHelper.host + "api/v2/pliged?tache=true", json);
 
                 // Failure is found by text: a first property whose text contains "error" anywhere
                 // gives false, and an empty response gives true.
@@ -45,7 +47,7 @@ namespace OBVETEC.Services.Impl
                 string json = JsonConvert.SerializeObject(pliGedOE, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                 // The JSON goes in the "pliGedOE" part and the file in the "file" part of the
                 // multipart request.
-                JObject response = await HttpHelper.PostAsync("https://api2.mutuelle.example/" + "api/v2/pliged/multipart?tache=true", json, "pliGedOE", file, "file");
+                JObject response = await HttpHelper.PostAsync(HttpHelper.host + "api/v2/pliged/multipart?tache=true", json, "pliGedOE", file, "file");
 
                 if (response.First != null && response.First.ToString().Contains("error"))
                 {
