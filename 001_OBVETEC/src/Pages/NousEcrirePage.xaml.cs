@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace OBVETEC.Pages
 {
-    [XamlFilePath("Pages\\NousEcrirePage.xaml")]
     public partial class NousEcrirePage : ContentPage
     {
 
