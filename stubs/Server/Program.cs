@@ -34,7 +34,8 @@ namespace OBVETEC.Server
             app.MapGet("/api/v1/appmobile/version", () => Json(new JsonObject { ["version"] = d.Str("version") }));
             app.MapGet("/api/v1/appmobile/password", () => Json(new JsonObject { ["url"] = d.Str("urlResetMdp") }));
             app.MapGet("/api/v1/appmobile/indispos", () => Json(new JsonObject { ["data"] = d.Copie("indispos") }));
-            app.MapGet("/api/v1/appmobile/indispos/main", () => Json(new JsonObject { ["data"] = d.Copie("indisposMain") }));
+            app.MapGet("/api/v1/appmobile/indispos/main", () => Data(d.Liste("indisposMain").Where(i =>
+                (Criteres.Date((string)i["dateDebut"]) ?? DateTime.MinValue) <= DateTime.Now && DateTime.Now < (Criteres.Date((string)i["dateFin"])?.AddDays(1) ?? DateTime.MaxValue))));
             app.MapGet("/api/v1/appmobile/spinner", (HttpRequest r) => Results.Content(d.Carrousel(), "application/xml"));
             app.MapGet("/api/v1/appmobile/spinner/{image}", (string image) => Results.File(Pdf.ImageVide(), "image/png"));
             app.MapPost("/api/v1/authentification/appmobileite", async (HttpRequest r) =>

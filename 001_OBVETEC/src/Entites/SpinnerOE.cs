@@ -10,6 +10,7 @@ namespace OBVETEC.Entites
     {
         public string nomImage { get;set; }
         public string urlImage { get; set; }
+        public string ImageBanTextSpinner { get { return urlImage; } }
         public string urlCallback { get; set; }
         public string GA_label { get; set; }
 

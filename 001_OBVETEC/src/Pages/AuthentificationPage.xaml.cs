@@ -201,6 +201,24 @@ namespace OBVETEC.Pages
             // user can tap.
             IsBusy = true;
             IsBusy = false;
+            ChargerIndisposMain();
+        }
+
+        /// <summary>
+        /// Affiche la première indisponibilité en cours que le membre n'a pas masquée.
+        /// </summary>
+        private async void ChargerIndisposMain()
+        {
+            try
+            {
+                IndisposMain = await DependencyService.Get<IAppMobileRestService>().GetIndisposMain();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            IndispoMain = IndisposMain?.FirstOrDefault(i => !Application.Current.Properties.ContainsKey(i.id));
+            IsIndispoMain = IndispoMain != null;
         }
 
         /// <summary>

@@ -9,7 +9,9 @@ namespace OBVETEC.Tools
     /// </summary>
     public static class PermissionHelper
     {
+        public static bool Accueil_BandeauInfos => Autorise();
         public static bool Accueil_InformationsPersonnelles => Autorise();
+        public static bool Accueil_PreventionPlurielle => Autorise();
         public static bool Menu_Contrat => Autorise();
         public static bool Menu_Mesremboursements => Autorise();
         public static bool Menu_Trouverunpraticien => Autorise();
