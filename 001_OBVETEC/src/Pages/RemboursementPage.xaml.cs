@@ -6,6 +6,11 @@ using OBVETEC.Tools;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
+using OBVETEC.Converters;
+using Xamarin.Essentials;
 
 namespace OBVETEC.Pages
 {
@@ -420,6 +425,481 @@ namespace OBVETEC.Pages
             Shell.Current.GoToAsync( $"//accueil" );
 
             return true;
+        }
+
+
+
+        RemboursementPage MyRemboursementPage;
+        ListView listViewRemboursement;
+        Grid GridTmp;
+        Button buttonTmp;
+        ListView listViewRemboursementPrevoyance;
+        Grid GridTmpPrev;
+        Button buttonTmpPrev;
+
+        /// <summary>
+        /// Builds the page layout: header, mode buttons, the Santé and Prévoyance lists and the busy indicator.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            MyRemboursementPage = this;
+            Resources = new ResourceDictionary();
+            Resources.Add("inverter", new NegateBooleanConverter());
+            Shell.SetTitleView(this, new HeaderTitleView());
+
+            var inverter = (IValueConverter)FindResource("inverter");
+            var separatorColor = Color.FromHex("#4E2583");
+
+            var layout = new AbsoluteLayout
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                Padding = Device.RuntimePlatform == Device.iOS ? new Thickness(0, 20, 0, 0) : new Thickness()
+            };
+
+            var mainStack = new StackLayout
+            {
+                Spacing = 0,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            AbsoluteLayout.SetLayoutFlags(mainStack, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(mainStack, new Rectangle(0, 0, 1, 1));
+
+            // Header with back arrow and title
+            var header = new Grid
+            {
+                RowSpacing = 0,
+                RowDefinitions = { new RowDefinition { Height = 40 } },
+                ColumnDefinitions =
+                {
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) },
+                    new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) },
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }
+                }
+            };
+            header.Children.Add(new Image
+            {
+                AutomationId = "imgBack",
+                Source = "fleche_precedent.png",
+                HorizontalOptions = LayoutOptions.Start,
+                VerticalOptions = LayoutOptions.Center,
+                Margin = new Thickness(10, 10, 0, 10)
+            }, 0, 0);
+            var backArea = new BoxView
+            {
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            var backTap = new TapGestureRecognizer();
+            backTap.Tapped += Click_Back;
+            backArea.GestureRecognizers.Add(backTap);
+            header.Children.Add(backArea, 0, 0);
+            header.Children.Add(new Label
+            {
+                Text = Translate("RemboursementPageLabelTitre"),
+                Style = (Style)FindResource("TitlePageStyle")
+            }, 0, 3, 0, 1);
+            header.Children.Add(new BoxView
+            {
+                BackgroundColor = (Color)FindResource("JauneOBVETEC"),
+                HeightRequest = 3,
+                VerticalOptions = LayoutOptions.End,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            }, 0, 3, 0, 1);
+            mainStack.Children.Add(header);
+
+            // Santé / Prévoyance switch
+            var modes = new Grid
+            {
+                Margin = new Thickness(10, 5),
+                RowDefinitions = { new RowDefinition { Height = 40 } },
+                ColumnDefinitions =
+                {
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) },
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }
+                }
+            };
+            modes.Children.Add(CreateModeButton("RemboursementPageBoutonSante", 0, "ModeSante", true, "RemboursementSanteActif", null));
+            modes.Children.Add(CreateModeButton("RemboursementPageBoutonSante", 0, "ModeSante", false, "RemboursementSanteNonActif", ActiverModeSante));
+            modes.Children.Add(CreateModeButton("RemboursementPageBoutonPrevoyance", 1, "ModePrevoyance", true, "RemboursementPrevoyanceActif", null));
+            modes.Children.Add(CreateModeButton("RemboursementPageBoutonPrevoyance", 1, "ModePrevoyance", false, "RemboursementPrevoyanceNonActif", ActiverModePrevoyance));
+            mainStack.Children.Add(modes);
+
+            // Santé section
+            var santeSection = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                Margin = new Thickness(0, 5)
+            };
+            santeSection.SetBinding(VisualElement.IsVisibleProperty, "ModeSante");
+            var santeIndisponible = new IndisponibiliteView();
+            santeIndisponible.SetBinding(VisualElement.IsVisibleProperty, "IsRemboursementSanteIndisponible");
+            santeSection.Children.Add(santeIndisponible);
+
+            var santeListStack = new StackLayout
+            {
+                Spacing = 0,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            santeListStack.SetBinding(VisualElement.IsVisibleProperty, new Binding("ListViewEmpty", converter: inverter));
+            listViewRemboursement = new ListView(ListViewCachingStrategy.RecycleElement)
+            {
+                RowHeight = 40,
+                SeparatorColor = separatorColor,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            listViewRemboursement.SetBinding(ListView.ItemsSourceProperty, "ListViewItems");
+            listViewRemboursement.ItemTapped += Click_Detail;
+            listViewRemboursement.ItemAppearing += listViewRemboursement_ItemAppearing;
+            var santeTemplateLoader = new RemboursementSanteTemplate { root = this };
+            var santeTemplate = new DataTemplate(santeTemplateLoader.LoadDataTemplate);
+            santeTemplateLoader.parentValues = new object[] { santeTemplate, listViewRemboursement, santeListStack, santeSection, mainStack, layout, this };
+            listViewRemboursement.ItemTemplate = santeTemplate;
+            santeListStack.Children.Add(listViewRemboursement);
+            santeSection.Children.Add(santeListStack);
+            santeSection.Children.Add(CreateEmptyMessage("ListViewEmpty"));
+
+            var santeFooter = new StackLayout { Spacing = 10 };
+            santeFooter.Children.Add(CreateScrollHelp());
+            GridTmp = CreateDownloadGrid("Remboursements_Telecharger_Releve_Mensuel", "buttonRelevesMensuels", "RemboursementPageButtonRelevesMensuels", onTap_btRelevesMensuels, out buttonTmp);
+            santeFooter.Children.Add(GridTmp);
+            santeSection.Children.Add(santeFooter);
+            mainStack.Children.Add(santeSection);
+
+            // Prévoyance section
+            var prevoyanceSection = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                Margin = new Thickness(0, 5)
+            };
+            prevoyanceSection.SetBinding(VisualElement.IsVisibleProperty, "ModePrevoyance");
+            var prevoyanceIndisponible = new IndisponibiliteView();
+            prevoyanceIndisponible.SetBinding(VisualElement.IsVisibleProperty, "IsRemboursementPrevoyanceIndisponible");
+            prevoyanceSection.Children.Add(prevoyanceIndisponible);
+
+            var prevoyanceListStack = new StackLayout
+            {
+                Spacing = 0,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            prevoyanceListStack.SetBinding(VisualElement.IsVisibleProperty, new Binding("ListViewEmptyPrevoyance", converter: inverter));
+            listViewRemboursementPrevoyance = new ListView(ListViewCachingStrategy.RecycleElement)
+            {
+                SeparatorColor = separatorColor,
+                RowHeight = 40,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            listViewRemboursementPrevoyance.SetBinding(ListView.ItemsSourceProperty, "ListViewItemsPrevoyance");
+            listViewRemboursementPrevoyance.ItemTapped += Click_Detail_Prevoyance;
+            var prevoyanceTemplateLoader = new RemboursementPrevoyanceTemplate { root = this };
+            var prevoyanceTemplate = new DataTemplate(prevoyanceTemplateLoader.LoadDataTemplate);
+            prevoyanceTemplateLoader.parentValues = new object[] { prevoyanceTemplate, listViewRemboursementPrevoyance, prevoyanceListStack, prevoyanceSection, mainStack, layout, this };
+            listViewRemboursementPrevoyance.ItemTemplate = prevoyanceTemplate;
+            prevoyanceListStack.Children.Add(listViewRemboursementPrevoyance);
+            prevoyanceSection.Children.Add(prevoyanceListStack);
+            prevoyanceSection.Children.Add(CreateEmptyMessage("ListViewEmptyPrevoyance"));
+
+            var prevoyanceFooter = new StackLayout { Spacing = 10 };
+            prevoyanceFooter.Children.Add(CreateScrollHelp());
+            GridTmpPrev = CreateDownloadGrid("Remboursements_Telecharger_Decompte_Prevoyance", "buttonDecomptesPrevoyance", "RemboursementPageButtonDecomptesPrevoyance", onTap_btDecomptesPrevoyance, out buttonTmpPrev);
+            prevoyanceFooter.Children.Add(GridTmpPrev);
+            prevoyanceSection.Children.Add(prevoyanceFooter);
+            mainStack.Children.Add(prevoyanceSection);
+
+            // Bottom bar
+            mainStack.Children.Add(new ContentView { Content = new BarPage { IsRemboursement = true } });
+
+            layout.Children.Add(mainStack);
+
+            var activityIndicator = new ActivityIndicatorApp();
+            activityIndicator.SetBinding(ActivityIndicatorApp.IsBusyProperty, "IsBusy");
+            layout.Children.Add(activityIndicator);
+
+            Content = layout;
+        }
+
+        Button CreateModeButton(string textKey, int column, string modePath, bool active, string backgroundKey, EventHandler clicked)
+        {
+            var button = new Button
+            {
+                Padding = new Thickness(0),
+                Text = Translate(textKey),
+                Style = (Style)FindResource("RoundedButton"),
+                TextColor = (Color)FindResource(active ? "RemboursementSantePrevoyanceTexteActif" : "RemboursementSantePrevoyanceTexteNonActif"),
+                BackgroundColor = (Color)FindResource(backgroundKey)
+            };
+            Grid.SetColumn(button, column);
+            Grid.SetColumnSpan(button, 1);
+            // Each mode has two buttons in the same cell. The active one is bound directly to the
+            // mode flag and has no click handler. The inactive one is bound to the negated flag
+            // and carries the handler, so only one of the pair is ever visible.
+            if (active)
+            {
+                button.SetBinding(VisualElement.IsVisibleProperty, modePath);
+                button.FontAttributes = FontAttributes.Bold;
+            }
+            else
+            {
+                button.Clicked += clicked;
+                // Relies on the "inverter" resource, which InitializeComponent adds before any
+                // mode button is built.
+                button.SetBinding(VisualElement.IsVisibleProperty, new Binding(modePath, converter: (IValueConverter)FindResource("inverter")));
+            }
+            return button;
+        }
+
+        StackLayout CreateEmptyMessage(string emptyPath)
+        {
+            var stack = new StackLayout
+            {
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand
+            };
+            stack.SetBinding(VisualElement.IsVisibleProperty, emptyPath);
+            stack.Children.Add(new Label
+            {
+                Text = Translate("RemboursementPageLabelAucunRemboursement"),
+                FontAttributes = FontAttributes.Italic,
+                TextColor = (Color)FindResource("VioletOBVETEC"),
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center
+            });
+            return stack;
+        }
+
+        ContentView CreateScrollHelp()
+        {
+            var grid = new Grid
+            {
+                RowDefinitions = { new RowDefinition { Height = 35 } },
+                ColumnDefinitions =
+                {
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) },
+                    new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) },
+                    new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }
+                }
+            };
+            grid.Children.Add(new Image
+            {
+                Source = "chevron_gras.png",
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Center,
+                Margin = new Thickness(10, 10, 0, 5)
+            }, 0, 0);
+            grid.Children.Add(new Label
+            {
+                TextColor = Color.LightGray,
+                Text = Translate("RemboursementPageAideScroll"),
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
+            }, 1, 0);
+            grid.Children.Add(new Image
+            {
+                Source = "chevron_gras.png",
+                HorizontalOptions = LayoutOptions.Start,
+                VerticalOptions = LayoutOptions.Center,
+                Margin = new Thickness(10, 10, 0, 5)
+            }, 2, 0);
+
+            var view = new ContentView
+            {
+                Margin = new Thickness(20, 0, 20, 0),
+                Content = grid
+            };
+            // Visible only while more rows remain to be loaded.
+            view.SetBinding(VisualElement.IsVisibleProperty, "hasNotLoadedLast");
+            return view;
+        }
+
+        Grid CreateDownloadGrid(string visiblePath, string automationId, string textKey, EventHandler clicked, out Button button)
+        {
+            var grid = new Grid
+            {
+                Margin = new Thickness(10),
+                RowDefinitions = { new RowDefinition { Height = GridLength.Auto } },
+                ColumnDefinitions = { new ColumnDefinition { Width = GridLength.Star } }
+            };
+            // The download button is visible only when the viewmodel flag bound by visiblePath is
+            // true.
+            grid.SetBinding(VisualElement.IsVisibleProperty, visiblePath);
+
+            button = new Button
+            {
+                AutomationId = automationId,
+                BackgroundColor = (Color)FindResource("VioletLegerOBVETEC"),
+                Style = (Style)FindResource("RoundedButton"),
+                Text = Translate(textKey),
+                TextColor = Color.White,
+                FontSize = 18,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            button.Clicked += clicked;
+            grid.Children.Add(button, 0, 0);
+            return grid;
+        }
+
+        object FindResource(string key)
+        {
+            // Looks in the page's own resources first, then falls back to the application
+            // resources. A key found in neither throws from the application dictionary.
+            if (Resources != null && Resources.TryGetValue(key, out object value))
+                return value;
+            return Application.Current.Resources[key];
+        }
+
+        static string Translate(string key)
+        {
+            // Resolves the key through TranslateExtension with no service provider, so translation
+            // cannot depend on the target element.
+            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+        }
+
+
+        /// <summary>
+        /// Cellule d'un remboursement : montant, date de versement et chevron de détail.
+        /// </summary>
+        class RemboursementSanteTemplate
+        {
+            public RemboursementPage root;
+            public object[] parentValues;
+
+            public object LoadDataTemplate()
+            {
+                var cell = new ViewCell();
+                // Every cell built from this template hooks this handler, which runs each time
+                // that cell's binding context changes.
+                cell.BindingContextChanged += root.OnBindingContextChangedSante;
+
+                var grid = new Grid();
+                grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(40) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+
+                var violet = (Color)Application.Current.Resources["VioletOBVETEC"];
+
+                var montantLabel = new Label
+                {
+                    FontAttributes = FontAttributes.Bold,
+                    FontSize = 18,
+                    VerticalTextAlignment = TextAlignment.Center,
+                    HorizontalTextAlignment = TextAlignment.End,
+                    TextColor = violet,
+                    Margin = new Thickness(0, 0, 15, 0)
+                };
+                // The amount is shown as the formatted string followed by " €", so the value must
+                // already carry the right decimals.
+                montantLabel.SetBinding(Label.TextProperty, "MontantTotalRemboursementRCFormat", stringFormat: "{0} €");
+                Grid.SetRow(montantLabel, 0);
+                Grid.SetColumn(montantLabel, 0);
+                grid.Children.Add(montantLabel);
+
+                var dateLabel = new Label
+                {
+                    FontAttributes = FontAttributes.Italic,
+                    FontSize = 12,
+                    VerticalTextAlignment = TextAlignment.Center,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    TextColor = violet
+                };
+                dateLabel.SetBinding(Label.TextProperty, "DateDecompteFormat", stringFormat: "versé le {0}");
+                Grid.SetRow(dateLabel, 0);
+                Grid.SetColumn(dateLabel, 1);
+                grid.Children.Add(dateLabel);
+
+                var detailImage = new Image
+                {
+                    AutomationId = "imgDetail",
+                    Source = ImageSource.FromFile("chevron.png"),
+                    Margin = new Thickness(0, 8, 15, 8),
+                    HorizontalOptions = LayoutOptions.End,
+                    VerticalOptions = LayoutOptions.Center
+                };
+                // The chevron's visibility binds to a property on the page itself, not on the
+                // reimbursement, so it is the same for every row.
+                detailImage.SetBinding(VisualElement.IsVisibleProperty, new Binding("Remboursements_Detail_Prestation", source: root));
+                Grid.SetRow(detailImage, 0);
+                // The grid declares only two columns (0 and 1); column 2 is past the last declared
+                // one.
+                Grid.SetColumn(detailImage, 2);
+                grid.Children.Add(detailImage);
+
+                cell.View = grid;
+                return cell;
+            }
+        }
+
+        /// <summary>
+        /// Cellule d'un versement de prévoyance : montant, date de versement et chevron de détail.
+        /// </summary>
+        class RemboursementPrevoyanceTemplate
+        {
+            public RemboursementPage root;
+            public object[] parentValues;
+
+            public object LoadDataTemplate()
+            {
+                // Grille d'affichage des "informations principales" 
+                var gridInfo = new Grid();
+                #region Création des lignes et colonnes
+                // Colonnes
+                gridInfo.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                gridInfo.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                // Lignes
+                gridInfo.RowDefinitions.Add(new RowDefinition { Height = 40 });
+                #endregion
+                #region Définition des labels et value
+                // Remboursement
+                var montantLabel = new Label
+                {
+                    FontSize = 18,
+                    FontAttributes = FontAttributes.Bold,
+                    HorizontalTextAlignment = TextAlignment.End,
+                    VerticalTextAlignment = TextAlignment.Center,
+                    Margin = new Thickness(0, 0, 15, 0),
+                    TextColor = (Xamarin.Forms.Color)App.Current.Resources["VioletOBVETEC"]
+                };
+                // The bound value is shown as is, with the euro sign appended, e.g. "12,50"
+                // becomes "12,50 €".
+                montantLabel.SetBinding(Label.TextProperty, new Binding("MontantDecaissementFormat", stringFormat: "{0} €"));
+                var dateLabel = new Label
+                {
+                    FontSize = 12,
+                    FontAttributes = FontAttributes.Italic,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalTextAlignment = TextAlignment.Center,
+                    TextColor = (Color)App.Current.Resources["VioletOBVETEC"]
+                };
+                // A date value of "03/05" is shown as "versé le 03/05".
+                dateLabel.SetBinding(Label.TextProperty, new Binding("DateDecaissementFormat", stringFormat: "versé le {0}"));
+                var detailImage = new Image
+                {
+                    AutomationId = "imgDetail",
+                    Source = "chevron.png",
+                    Margin = new Thickness(0, 8, 15, 8),
+                    HorizontalOptions = LayoutOptions.End,
+                    VerticalOptions = LayoutOptions.Center
+                };
+                // The source is the page, not the row item, so the chevron shows or hides on every
+                // row at once.
+                detailImage.SetBinding(Image.IsVisibleProperty, new Binding("Remboursements_Detail_Prestation", source: root));
+                #endregion
+
+                // Implementation du 'gridInfo'
+                gridInfo.Children.Add(montantLabel, 0, 0);
+                gridInfo.Children.Add(dateLabel, 1, 0);
+                gridInfo.Children.Add(detailImage, 2, 0);
+
+                // Création de la vue de notre 'ViewCell'
+                var viewCell = new ViewCell { View = gridInfo };
+                // Each new cell subscribes here, so the handler runs whenever a cell receives or
+                // changes its row data.
+                viewCell.BindingContextChanged += root.OnBindingContextChangedPrevoyance;
+                return viewCell;
+            }
         }
     }
 }
