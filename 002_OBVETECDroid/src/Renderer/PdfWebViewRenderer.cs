@@ -7,6 +7,7 @@ using Java.IO;
 using Java.Net;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(PdfWebView), typeof(PdfWebViewRenderer))]
 namespace OBVETEC.Droid.Renderer
 {   
         public class PdfWebViewRenderer : WebViewRenderer

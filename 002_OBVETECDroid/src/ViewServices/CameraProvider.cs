@@ -10,6 +10,7 @@ using Android.Graphics;
 using AndroidX.Core.Content;
 using Android.OS;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Droid.ViewServices.CameraProvider))]
 namespace OBVETEC.Droid.ViewServices
 {
     public class CameraProvider : OBVETEC.Services.ViewServices.ICameraProvider

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Droid.ViewServices.CheckPermission))]
 namespace OBVETEC.Droid.ViewServices
 {
     /// <summary>

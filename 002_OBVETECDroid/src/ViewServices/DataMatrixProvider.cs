@@ -3,6 +3,7 @@ using System.IO;
 using ZXing.Mobile;
 using ZXing;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OBVETEC.Droid.ViewServices.DataMatrixProvider))]
 namespace OBVETEC.Droid.ViewServices
 {
     public class DataMatrixProvider : OBVETEC.Services.ViewServices.IDataMatrixProvider

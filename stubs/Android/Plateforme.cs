@@ -1,0 +1,373 @@
+// Stand-in de la plateforme Android de Xamarin.Forms, sans écran : services de plateforme, pages
+// racines du Shell créées à la navigation, moteurs de rendu enregistrés créés pour chaque élément
+// de la page montrée, alertes tenues pour l'hôte, boucle de l'interface que l'hôte fait tourner.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Newtonsoft.Json;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public static class Plateforme
+    {
+        private static global::Android.Content.Context contexte;
+        private static bool installee;
+        private static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> rendus = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
+        private static readonly object abonne = new object();
+        private static readonly ConditionalWeakTable<Cell, object> apparues = new ConditionalWeakTable<Cell, object>();
+
+        /// <summary>Alertes affichées et pas encore répondues.</summary>
+        public static readonly List<AlertArguments> Alertes = new List<AlertArguments>();
+
+        /// <summary>La photo que prendra le prochain appareil photo (commande photo).</summary>
+        public static string PhotoSuivante;
+
+        public static Application Application { get; private set; }
+
+        public static BoucleUI Boucle { get; } = new BoucleUI();
+
+        public static string DossierDonnees
+        {
+            get
+            {
+                string dossier = Environment.GetEnvironmentVariable("OBVETEC_DATA");
+                if (string.IsNullOrWhiteSpace(dossier))
+                {
+                    dossier = Path.Combine(Path.GetTempPath(), "obvetec");
+                }
+                Directory.CreateDirectory(dossier);
+                return dossier;
+            }
+        }
+
+        internal static void Installer(global::Android.Content.Context activite)
+        {
+            contexte = activite;
+            if (installee)
+            {
+                return;
+            }
+            installee = true;
+            Device.PlatformServices = new ServicesPlateforme();
+            Device.Info = new InfosAppareil();
+            DependencyService.Register<ISystemResourcesProvider, RessourcesSysteme>();
+            DependencyService.Register<IDeserializer, Proprietes>();
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+            MessagingCenter.Subscribe<Page, AlertArguments>(abonne, Page.AlertSignalName, (page, alerte) =>
+            {
+                lock (Alertes)
+                {
+                    Alertes.Add(alerte);
+                }
+            });
+        }
+
+        internal static void Lancer(Application application)
+        {
+            Application = application;
+            if (application.MainPage is Shell shell)
+            {
+                shell.Navigated += (s, e) => Presenter(shell);
+                Presenter(shell);
+            }
+            application.SendStart();
+        }
+
+        /// <summary>Ce que ferait le rendu du Shell : créer la page racine de la section montrée.</summary>
+        private static void Presenter(Shell shell)
+        {
+            var contenu = shell.CurrentItem?.CurrentItem?.CurrentItem;
+            if (contenu != null)
+            {
+                ((IShellContentController)contenu).GetOrCreateContent();
+            }
+        }
+
+        /// <summary>
+        /// Ce que fait Android au lancement : créer l'activité sur le fil de l'interface, puis
+        /// laisser l'application se poser.
+        /// </summary>
+        public static void Demarrer(global::Android.App.Activity activite)
+        {
+            Boucle.Executer(() => activite.Creer(null));
+        }
+
+        /// <summary>La page montrée, ou la page principale hors Shell.</summary>
+        public static Page PageCourante => Shell.Current?.CurrentPage ?? Application?.MainPage;
+
+        /// <summary>
+        /// Rend la page montrée utilisable : alertes en attente délivrées, moteur de rendu créé pour
+        /// chaque élément qui n'en a pas encore.
+        /// </summary>
+        public static void Rendre()
+        {
+            Page page = PageCourante;
+            if (page == null)
+            {
+                return;
+            }
+            page.IsPlatformEnabled = true;
+            var titre = Shell.GetTitleView(page);
+            foreach (var element in new Element[] { titre, page }.Where(e => e != null).SelectMany(Arbre).OfType<VisualElement>())
+            {
+                if (!rendus.TryGetValue(element, out _))
+                {
+                    var rendu = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, contexte);
+                    if (rendu != null)
+                    {
+                        rendus.Add(element, rendu);
+                        rendu.SetElement(element);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Le moteur de rendu créé pour un élément, s'il en a un.</summary>
+        public static IVisualElementRenderer RenduDe(VisualElement element) => rendus.TryGetValue(element, out var rendu) ? rendu : null;
+
+        /// <summary>L'élément et tous ses descendants logiques, lignes de listes comprises.</summary>
+        public static IEnumerable<Element> Arbre(Element element)
+        {
+            yield return element;
+            IEnumerable<Element> enfants = ((IElementController)element).LogicalChildren;
+            if (element is ListView liste)
+            {
+                enfants = Lignes(liste);
+            }
+            foreach (var enfant in enfants.ToList())
+            {
+                foreach (var descendant in Arbre(enfant))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
+        /// <summary>Les cellules de la liste, créées depuis son modèle comme le fait la plateforme.</summary>
+        public static IList<Cell> Lignes(ListView liste)
+        {
+            var cellules = new List<Cell>();
+            var modeles = liste.TemplatedItems;
+            for (int i = 0; i < modeles.Count; i++)
+            {
+                var cellule = modeles[i];
+                if (!apparues.TryGetValue(cellule, out _))
+                {
+                    apparues.Add(cellule, null);
+                    cellule.SendAppearing();
+                    liste.SendCellAppearing(cellule);
+                }
+                cellules.Add(cellule);
+            }
+            return cellules;
+        }
+
+        /// <summary>Octets d'une image (fichier ou flux), ou null.</summary>
+        public static byte[] Octets(ImageSource source)
+        {
+            if (source is FileImageSource fichier && File.Exists(fichier.File))
+            {
+                return File.ReadAllBytes(fichier.File);
+            }
+            if (source is StreamImageSource flux)
+            {
+                using (var stream = flux.Stream(CancellationToken.None).GetAwaiter().GetResult())
+                using (var ms = new MemoryStream())
+                {
+                    if (stream == null)
+                    {
+                        return null;
+                    }
+                    if (stream.CanSeek)
+                    {
+                        stream.Position = 0;
+                    }
+                    stream.CopyTo(ms);
+                    return ms.ToArray();
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Une activité lancée pour un résultat : l'appareil photo écrit la photo donnée par l'hôte
+        /// dans le fichier demandé, puis le résultat arrive après l'appel (Canceled sans photo).
+        /// </summary>
+        internal static void DemarrerActivite(global::Android.App.Activity activite, global::Android.Content.Intent intention, int code)
+        {
+            global::Android.App.Result resultat = global::Android.App.Result.Canceled;
+            if (intention.Action == global::Android.Provider.MediaStore.ActionImageCapture && PhotoSuivante != null
+                && intention.Extras.TryGetValue(global::Android.Provider.MediaStore.ExtraOutput, out object sortie))
+            {
+                File.Copy(PhotoSuivante, ((global::Android.Net.Uri)sortie).Chemin, true);
+                resultat = global::Android.App.Result.Ok;
+            }
+            PhotoSuivante = null;
+            Boucle.Post(_ => activite.LivrerResultat(code, resultat), null);
+        }
+
+        /// <summary>Le manifeste de l'application (AndroidManifest.xml à côté de ses assemblages).</summary>
+        public static XDocument Manifeste => XDocument.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml"));
+
+        private static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+
+        internal static IList<string> AutoritesDeclarees()
+            => Manifeste.Descendants("provider").Select(p => (string)p.Attribute(android + "authorities")).ToList();
+
+        internal static string Attribut(string nom) => (string)Manifeste.Root.Attribute(nom) ?? (string)Manifeste.Root.Attribute(android + nom);
+
+        private class ServicesPlateforme : IPlatformServices
+        {
+            public bool IsInvokeRequired => false;
+            public OSAppTheme RequestedTheme => OSAppTheme.Light;
+            public string RuntimePlatform => Device.Android;
+
+            public void BeginInvokeOnMainThread(Action action) => action();
+
+            public Ticker CreateTicker() => throw new NotSupportedException();
+
+            public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+            public string GetHash(string input) => throw new NotSupportedException();
+
+            public string GetMD5Hash(string input) => throw new NotSupportedException();
+
+            public Color GetNamedColor(string name) => Color.Default;
+
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+            {
+                switch (size)
+                {
+                    case NamedSize.Micro: return 10;
+                    case NamedSize.Small: return 14;
+                    case NamedSize.Medium: return 18;
+                    case NamedSize.Large: return 22;
+                    default: return 14;
+                }
+            }
+
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(100, 20));
+
+            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
+
+            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+
+            public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+
+            public void QuitApplication()
+            {
+            }
+
+            public void StartTimer(TimeSpan interval, Func<bool> callback)
+            {
+                Timer minuteur = null;
+                minuteur = new Timer(_ => Boucle.Post(__ =>
+                {
+                    if (!callback())
+                    {
+                        minuteur.Dispose();
+                    }
+                }, null), null, interval, interval);
+            }
+        }
+
+        private class InfosAppareil : DeviceInfo
+        {
+            public override Size PixelScreenSize => new Size(1080, 1920);
+            public override Size ScaledScreenSize => new Size(540, 960);
+            public override double ScalingFactor => 2;
+        }
+
+        private class RessourcesSysteme : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+
+        /// <summary>Application.Properties, gardées dans un fichier du dossier de données.</summary>
+        private class Proprietes : IDeserializer
+        {
+            private static string Fichier => Path.Combine(DossierDonnees, "proprietes.json");
+
+            public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+            {
+                IDictionary<string, object> proprietes = File.Exists(Fichier)
+                    ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(Fichier))
+                    : new Dictionary<string, object>();
+                return Task.FromResult(proprietes);
+            }
+
+            public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+            {
+                File.WriteAllText(Fichier, JsonConvert.SerializeObject(properties));
+                return Task.CompletedTask;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Le fil de l'interface : les suites des tâches y sont postées et exécutées quand l'hôte fait
+    /// tourner la boucle ; les méthodes async void en cours y sont comptées.
+    /// </summary>
+    public class BoucleUI : SynchronizationContext
+    {
+        private readonly BlockingCollection<Action> file = new BlockingCollection<Action>();
+        private int operations;
+
+        public override void Post(SendOrPostCallback d, object state) => file.Add(() => d(state));
+
+        public override void Send(SendOrPostCallback d, object state) => d(state);
+
+        public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref operations);
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        /// <summary>
+        /// Exécute l'action puis tout ce qu'elle a mis en route, jusqu'au calme : plus rien à
+        /// exécuter et plus d'opération en cours, ou une alerte qui attend sa réponse.
+        /// </summary>
+        public void Executer(Action action, TimeSpan? delaiMax = null)
+        {
+            var ancien = Current;
+            SetSynchronizationContext(this);
+            try
+            {
+                action?.Invoke();
+                Plateforme.Rendre();
+                var fin = DateTime.UtcNow + (delaiMax ?? TimeSpan.FromSeconds(20));
+                while (DateTime.UtcNow < fin)
+                {
+                    if (file.TryTake(out Action suivante, 20))
+                    {
+                        suivante();
+                        Plateforme.Rendre();
+                        continue;
+                    }
+                    bool alerte;
+                    lock (Plateforme.Alertes)
+                    {
+                        alerte = Plateforme.Alertes.Count > 0;
+                    }
+                    if (Volatile.Read(ref operations) <= 0 || alerte)
+                    {
+                        break;
+                    }
+                }
+                Plateforme.Rendre();
+            }
+            finally
+            {
+                SetSynchronizationContext(ancien);
+            }
+        }
+    }
+}
