@@ -211,7 +211,7 @@ namespace OBVETEC.Pages
                     UserHelper.LogOut(); IsBusy = false; return;
                 }
             }
-            else if (document.IsAvisEcheance || document.IsDecomptePrevoyance)
+            else if (document.IsAvisEcheance || document.IsDecomptePrevoyance || document.IsAppelCotisation)
             {
                 try
                 {

@@ -268,6 +268,8 @@ namespace OBVETEC.Pages
 
         void pickerTypeDemande_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Replacing the list of types raises the event with nothing selected.
+            if (pickerTypeDemande.SelectedItem == null) return;
             String objet = pickerTypeDemande.SelectedItem.ToString();
 
             // The event label is built from the type label, lower-cased with spaces turned into

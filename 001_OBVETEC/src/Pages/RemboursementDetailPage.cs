@@ -134,21 +134,19 @@ namespace OBVETEC.Pages
 
 			OBVETEC.Services.IDecompteRestService restService = DependencyService.Get<OBVETEC.Services.IDecompteRestService>();
 
-			Task<List<OBVETEC.Entites.Decompte.DecompteSante>> loadDecomptes = null;
+			List<OBVETEC.Entites.Decompte.DecompteSante> list = null;
 
 			try
 			{
 				// Requests the single range [index, index + 1) so that only one statement comes
 				// back.
-				loadDecomptes = restService.RefreshDataDecomptesAsync(this.NumeroLigneRemboursement, this.NumeroLigneRemboursement + 1);
+				list = await restService.RefreshDataDecomptesAsync(this.NumeroLigneRemboursement, this.NumeroLigneRemboursement + 1);
 			}
 			catch(Entites.Exceptions.TimeoutApplicationException)
 			{
 				Tools.UserHelper.LogOut();
 				return;
 			}
-
-			List<OBVETEC.Entites.Decompte.DecompteSante> list = await loadDecomptes;
 
 			// An empty result keeps the previous statement and acts.
 			if (list.Count != 0)

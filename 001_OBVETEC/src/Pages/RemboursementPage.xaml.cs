@@ -14,7 +14,7 @@ using Xamarin.Essentials;
 
 namespace OBVETEC.Pages
 {
-    [QueryProperty( "GetActiverMode", "getActiverMode" )]
+    [QueryProperty( "GetActiverModeSante", "getActiverMode" )]
     public partial class RemboursementPage : ContentPage
     {
         public string GetActiverModeSante
@@ -239,6 +239,7 @@ namespace OBVETEC.Pages
 
             // On relance un chargement propre lors d'un OnAppearing
             ListViewItems.Clear();
+            lastElementNumber = 0;
 
             loadData();
 

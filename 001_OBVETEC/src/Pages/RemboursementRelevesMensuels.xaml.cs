@@ -220,6 +220,8 @@ namespace OBVETEC.Pages
 
         public void Periode_Changed(object sender, EventArgs e)
         {
+            // Replacing the list of periods raises the event with nothing selected.
+            if (pickerPeriodes.SelectedIndex == -1 && pickerPeriodes.SelectedItem == null) return;
             IsBusy = true;
             String selectedPeriodString = "";
             // With no index yet, for example just after SelectedPeriode was set through the

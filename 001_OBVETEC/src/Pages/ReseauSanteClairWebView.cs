@@ -31,7 +31,7 @@ namespace OBVETEC.Pages
             
             // webView is created by InitializeComponent, so the source can only be assigned after
             // that call.
-            webView.Source = new UrlWebViewSource { Url = "https://www.google.com/" };
+            webView.Source = new UrlWebViewSource { Url = UrlSanteClair };
 
 
             NavigationPage.SetHasNavigationBar(this, false);

@@ -361,6 +361,8 @@ namespace OBVETEC.Pages
 
         private void pickerTypeDocument_SelectedIndexChanged(object sender, EventArgs e) 
         {
+            // Replacing the list of types raises the event with nothing selected.
+            if (pickerTypeDocument.SelectedItem == null) return;
 
             string docSelected = pickerTypeDocument.SelectedItem.ToString();
             AnalyticsHelper.trackEvent("melrono-transmettre-un-justificatif", "clic", "melrono-liste-deroulante-domaine-" + docSelected.ToLower().Replace(" ", "-") + " | ecran-transmettre-un-justificatif");
