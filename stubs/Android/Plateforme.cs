@@ -22,7 +22,7 @@ namespace Xamarin.Forms.Platform.Android
         private static bool installee;
         private static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> rendus = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
         private static readonly object abonne = new object();
-        private static readonly ConditionalWeakTable<Cell, object> apparues = new ConditionalWeakTable<Cell, object>();
+        private static readonly ConditionalWeakTable<ListView, HashSet<object>> apparues = new ConditionalWeakTable<ListView, HashSet<object>>();
 
         /// <summary>Alertes affichées et pas encore répondues.</summary>
         public static readonly List<AlertArguments> Alertes = new List<AlertArguments>();
@@ -109,6 +109,10 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         public static void Rendre()
         {
+            if (Application?.MainPage is Shell shell)
+            {
+                Presenter(shell);
+            }
             Page page = PageCourante;
             if (page == null)
             {
@@ -151,21 +155,24 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        /// <summary>Les cellules de la liste, créées depuis son modèle comme le fait la plateforme.</summary>
+        /// <summary>
+        /// Les cellules de la liste, créées depuis son modèle comme le fait la plateforme ; chaque
+        /// élément apparaît une fois (la liste entière est visible).
+        /// </summary>
         public static IList<Cell> Lignes(ListView liste)
         {
             var cellules = new List<Cell>();
             var modeles = liste.TemplatedItems;
-            for (int i = 0; i < modeles.Count; i++)
+            var vus = apparues.GetOrCreateValue(liste);
+            var elements = liste.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            for (int i = 0; i < modeles.Count && i < elements.Count; i++)
             {
                 var cellule = modeles[i];
-                if (!apparues.TryGetValue(cellule, out _))
-                {
-                    apparues.Add(cellule, null);
-                    cellule.SendAppearing();
-                    liste.SendCellAppearing(cellule);
-                }
                 cellules.Add(cellule);
+                if (vus.Add(elements[i]))
+                {
+                    cellule.SendAppearing();
+                }
             }
             return cellules;
         }

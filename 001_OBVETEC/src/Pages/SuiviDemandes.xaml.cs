@@ -540,7 +540,7 @@ namespace OBVETEC.Pages
         {
             var icon = new Label
             {
-                FontFamily = (string)FindResource("MaterialIcons"),
+                FontFamily = (OnPlatform<string>)FindResource("MaterialIcons"),
                 Text = (string)FindResource(iconKey),
                 FontSize = 40,
                 TextColor = color,
