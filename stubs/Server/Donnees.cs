@@ -42,6 +42,8 @@ namespace OBVETEC.Server
             }
         }
 
+        public JsonObject Racine => racine;
+
         public string Str(string cle) => (string)racine[cle];
 
         public JsonNode Copie(string cle) { lock (verrou) return racine[cle]?.DeepClone(); }

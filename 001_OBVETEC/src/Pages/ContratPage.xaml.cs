@@ -971,6 +971,8 @@ namespace OBVETEC.Pages
 
 		void PickerBeneficiaire_SelectedIndexChanged(System.Object sender, System.EventArgs e)
 		{
+			// Replacing the list of beneficiaries raises the event with nobody selected.
+			if (this.pickerAyantDroit.SelectedItem == null) return;
 			// Reloads the lists for the new beneficiary, then always shows the health tab first.
 			this.AlimenterListGarantiesBeneficiaireSelectionne();
 			this.ModeSante = true;
