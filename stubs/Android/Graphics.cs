@@ -60,9 +60,6 @@ namespace Android.Graphics
             }
             return true;
         }
-
-        /// <summary>Couleur ARGB d'un pixel.</summary>
-        public int GetPixel(int x, int y) => (int)(uint)Sk.GetPixel(x, y);
     }
 
     public static class BitmapFactory

@@ -97,6 +97,7 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         public static void Demarrer(global::Android.App.Activity activite)
         {
+            Boucle.Reprendre();
             Boucle.Executer(() => activite.Creer(null));
         }
 
@@ -338,9 +339,13 @@ namespace Xamarin.Forms.Platform.Android
 
         public override SynchronizationContext CreateCopy() => this;
 
+        /// <summary>Une nouvelle application : les opérations de la précédente ne comptent plus.</summary>
+        internal void Reprendre() => Volatile.Write(ref operations, 0);
+
         /// <summary>
         /// Exécute l'action puis tout ce qu'elle a mis en route, jusqu'au calme : plus rien à
-        /// exécuter et plus d'opération en cours, ou une alerte qui attend sa réponse.
+        /// exécuter et plus d'opération en cours, une alerte qui attend sa réponse, ou cinq
+        /// secondes sans rien à exécuter.
         /// </summary>
         public void Executer(Action action, TimeSpan? delaiMax = null)
         {
@@ -351,12 +356,14 @@ namespace Xamarin.Forms.Platform.Android
                 action?.Invoke();
                 Plateforme.Rendre();
                 var fin = DateTime.UtcNow + (delaiMax ?? TimeSpan.FromSeconds(20));
-                while (DateTime.UtcNow < fin)
+                var calme = DateTime.UtcNow + TimeSpan.FromSeconds(5);
+                while (DateTime.UtcNow < fin && DateTime.UtcNow < calme)
                 {
                     if (file.TryTake(out Action suivante, 20))
                     {
                         suivante();
                         Plateforme.Rendre();
+                        calme = DateTime.UtcNow + TimeSpan.FromSeconds(5);
                         continue;
                     }
                     bool alerte;

@@ -32,9 +32,11 @@ namespace OBVETEC.Tests
             {
                 Plateforme.Boucle.Executer(UserHelper.LogOut);
             }
-            lock (Plateforme.Alertes)
+            UserHelper.DisableLogOut = false;
+            foreach (var alerte in Plateforme.Alertes.ToList())
             {
-                Plateforme.Alertes.Clear();
+                Plateforme.Alertes.Remove(alerte);
+                Plateforme.Boucle.Executer(() => alerte.SetResult(false));
             }
             if (!garderProprietes)
             {
