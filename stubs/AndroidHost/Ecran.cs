@@ -247,9 +247,13 @@ namespace OBVETEC.Hote
                         {
                             foreach (var touchable in Plateforme.Arbre(vc.View).OfType<View>().Where(v => Touchable(v) && v.IsVisible))
                             {
-                                Ligne(profondeur + 1, "‹" + ((touchable as Label)?.Text ?? touchable.GetType().Name) + "›", touchable);
+                                Ligne(profondeur + 1, "‹" + ((touchable as Label)?.Text ?? ((touchable as Image)?.Source as FileImageSource)?.File ?? touchable.GetType().Name) + "›", touchable);
                             }
                         }
+                    }
+                    if (listeVue.Footer is Element pied)
+                    {
+                        Parcourir(pied, profondeur);
                     }
                     return;
                 case View vue when Touchable(vue) && !(vue is Layout):
