@@ -165,7 +165,9 @@ namespace OBVETEC.Tools
         private static async Task<JObject> LireJsonAsync(HttpResponseMessage response)
         {
             string texte = await response.Content.ReadAsStringAsync();
-            return string.IsNullOrWhiteSpace(texte) ? new JObject() : JObject.Parse(texte);
+            // Les dates restent les chaînes envoyées par l'API : les entités les lisent ainsi.
+            return string.IsNullOrWhiteSpace(texte) ? new JObject()
+                : JsonConvert.DeserializeObject<JObject>(texte, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
         }
 
         #endregion
