@@ -80,10 +80,11 @@ namespace OBVETEC.Server
             return xml.ToString();
         }
 
+        /// <summary>Le premier lieu de la table (code postal ou ville) que l'adresse nomme.</summary>
         public (double lat, double lng)? Geocoder(string adresse)
         {
-            string cherche = (adresse ?? "").Replace('+', ' ').Trim();
-            var lieu = Liste("geocodage").FirstOrDefault(g => string.Equals((string)g["adresse"], cherche, StringComparison.OrdinalIgnoreCase));
+            var mots = (adresse ?? "").Split(new[] { ' ', '+', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var lieu = Liste("geocodage").FirstOrDefault(g => mots.Contains((string)g["adresse"], StringComparer.OrdinalIgnoreCase));
             return lieu == null ? null : ((double)lieu["lat"], (double)lieu["lng"]);
         }
 

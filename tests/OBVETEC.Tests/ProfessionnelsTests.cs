@@ -1,0 +1,74 @@
+using OBVETEC.Tools;
+using Xamarin.Essentials;
+using Xunit;
+
+namespace OBVETEC.Tests
+{
+    /// <summary>Trouver un professionnel de santé, et la page Santéclair.</summary>
+    public class ProfessionnelsTests
+    {
+        [Fact]
+        public void AutourDUnCodePostalEnListeEtSurLaCarte()
+        {
+            var appli = Appli.Connectee();
+            appli.Faire("go professionnel_sante");
+            Assert.True(appli.Montre("liste : Sélectionner | Dentiste | Médecin généraliste | Opticien | Pharmacie"));
+            appli.Choisir("liste : Sélectionner", "Médecin généraliste");
+            appli.Saisir("champ «Saisir un code postal»", "69003");
+            appli.Toucher("[]");
+            Assert.True(appli.Montre("1 résultats"));
+            Assert.True(appli.Montre("carte : 1 lieux"));
+            appli.Toucher("lieu Dr Bernard Luc");
+            Assert.Contains(">> itinéraire vers 5 rue Garibaldi 69003 LYON (45.7601, 4.8519)", appli.Ecran);
+
+            appli.Toucher("image pro_sante_liste.png");
+            Assert.True(appli.Montre("ligne 1 : Dr Bernard Luc · 5 rue Garibaldi · 69003 LYON · 0478000003"));
+            appli.Toucher("‹Téléphoner›");
+            Assert.Contains(">> appelle 0478000003", appli.Ecran);
+            appli.Toucher("‹Se rendre›");
+            Assert.Contains(">> itinéraire vers Dr Bernard Luc", appli.Ecran);
+        }
+
+        [Fact]
+        public void AutourDeMoiSelonLaPositionEtSonAutorisation()
+        {
+            var appli = Appli.Connectee();
+            appli.Faire("go professionnel_sante");
+            appli.Choisir("liste : Sélectionner", "Opticien");
+            Appareil.Position = new Location(48.8320, 2.3560);
+            try
+            {
+                appli.Toucher("[Rechercher autour]");
+                Assert.True(appli.Montre("lieu Optique Italie"));
+
+                Appareil.Position = null;
+                appli.Toucher("[Rechercher autour]");
+                Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : " + AppResources.ProblemeGeolocalisation, appli.Ecran);
+                appli.Repondre(false);
+
+                Appareil.Autorisations[typeof(Permissions.LocationWhenInUse)] = PermissionStatus.Denied;
+                appli.Toucher("[Rechercher autour]");
+                Assert.Contains(">> demande l'autorisation LocationWhenInUse", appli.Ecran);
+                Assert.DoesNotContain("!! ", appli.Ecran);
+            }
+            finally
+            {
+                Appareil.Position = null;
+                Appareil.Autorisations.Clear();
+            }
+        }
+
+        [Fact]
+        public void LeLienEtLaPageSanteclairOuvrentLeReseau()
+        {
+            var appli = Appli.Connectee();
+            appli.Faire("go professionnel_sante");
+            appli.Toucher("[Trouver un partenariat");
+            string url = "https://services.santeclair.fr/pu/mysanteclair/authentification.do?idPart=MELRONO&idJeton=" + UserHelper.tokenSanteClair;
+            Assert.Contains(">> ouvre " + url, appli.Ecran);
+
+            appli.Faire("go reseau_santeclair");
+            Assert.Contains("page web : " + url, appli.Ecran);
+        }
+    }
+}
