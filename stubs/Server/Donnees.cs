@@ -168,12 +168,17 @@ namespace OBVETEC.Server
             var adresse = coordonnee["coordonneeMediatique"]?["adressePostale"];
             if (adresse != null && !Regex.IsMatch((string)adresse["codePostal"] ?? "", "^[0-9]{5}$"))
                 return new JsonObject { ["error"] = "Code postal invalide." };
+            // La mutuelle active la coordonnée enregistrée ; une valeur vide la désactive.
+            var media = coordonnee["coordonneeMediatique"];
+            string valeur = (string)media?["numero"]?["numero"] ?? (string)media?["valeur"]?["valeur"] ?? (adresse != null ? "adresse" : null);
+            coordonnee = coordonnee.DeepClone();
+            coordonnee["active"] = !string.IsNullOrWhiteSpace(valeur);
             lock (verrou)
             {
                 var liste = racine["coordonnees"].AsArray();
                 var ancienne = liste.FirstOrDefault(x => (string)x["refCoordonnee"]?["bpu"] == bpu && (string)x["refCoordonnee"]?["type"] == type);
                 if (ancienne != null) liste.Remove(ancienne);
-                liste.Add(coordonnee.DeepClone());
+                liste.Add(coordonnee);
             }
             return new JsonObject { ["statut"] = "OK" };
         }

@@ -1,0 +1,78 @@
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace OBVETEC.Tests
+{
+    /// <summary>Informations personnelles, leur modification, banque, pages d'information.</summary>
+    public class InformationsTests
+    {
+        [Fact]
+        public void InformationsPersonnellesEtPartageDuCodeDeParrainage()
+        {
+            var appli = Appli.Connectee();
+            appli.Faire("go informations_personnelles");
+            Assert.True(appli.Montre("Marie DUPONT"));
+            Assert.True(appli.Montre("12 RUE DES LILAS"));
+            Assert.True(appli.Montre("06.12.34.56.78"));
+            Assert.True(appli.Montre("IBAN : FR76 **** **** **** **** ***0 185"));
+            appli.Toucher("‹PARR-DUPONT-26›");
+            Assert.Contains(">> partage « Parrainage", appli.Ecran);
+
+            appli.Toucher("[Informations bancaires]");
+            appli.Toucher("‹Pour modifier vos coordonnées bancaires");
+            Assert.Contains(">> ouvre https://www.melrono.example/web/melrono/login", appli.Ecran);
+        }
+
+        [Fact]
+        public void ModifierTelephoneEtAdresseSupprimerLeFixeEtChangerDeNom()
+        {
+            var coordonnees = ServeurDeTest.Donnees.Racine["coordonnees"].DeepClone();
+            try
+            {
+                var appli = Appli.Connectee();
+                appli.Faire("go informations_personnelles");
+                appli.Toucher("[Informations personnelles]");
+                Assert.True(appli.Montre("liste :  | Bis | Quater | Ter  → "));
+                appli.Saisir("champ «» : 0612345678", "06 99 99 99 99");
+                appli.Saisir("champ «» : 0140000011", "");
+                appli.Choisir("liste :  | Avenue", "Avenue");
+                appli.Choisir("liste :  | Bis", "Bis");
+                appli.Toucher("[Ok]");
+                while (appli.Montre("\n!! "))
+                {
+                    appli.Repondre(false);
+                }
+                Assert.StartsWith("== //informations_personnelles_item/informations_personnelles", appli.Ecran);
+
+                appli = Appli.Connectee();
+                appli.Faire("go informations_personnelles");
+                Assert.True(appli.Montre("+33699999999"));
+                Assert.True(appli.Montre("Avenue DES LILAS"));
+                Assert.False(appli.Montre("01.40.00.00.11"));
+
+                appli.Toucher("[Informations personnelles]");
+                appli.Toucher("‹Je suis marié(e)");
+                Assert.StartsWith("== //nous_ecrire_item/nous_ecrire", appli.Ecran);
+            }
+            finally
+            {
+                ServeurDeTest.Donnees.Racine["coordonnees"] = coordonnees;
+            }
+        }
+
+        [Fact]
+        public void PagesDInformationEtPreventionPlurielle()
+        {
+            var appli = Appli.Connectee();
+            appli.Faire("go donnees_personnelles");
+            Assert.Contains("page web : https://www.insurer.example/donnees-personnelles", appli.Ecran);
+            appli.Faire("go informations_cookies");
+            Assert.Contains("page web : https://www.mutuelle.example/informations-cookies", appli.Ecran);
+            appli.Faire("go accueil");
+            appli.Toucher("[Consulter le site]");
+            Assert.StartsWith("== //prevention_plurielle_item/prevention_plurielle", appli.Ecran);
+            appli.Toucher("[Consulter le site]");
+            Assert.Contains(">> ouvre https://www.preventionplurielle.example/?login=A1234567", appli.Ecran);
+        }
+    }
+}
