@@ -82,12 +82,11 @@ namespace Android.Content.PM
     public class PackageManager
     {
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
-            => new PackageInfo { PackageName = packageName, VersionName = Xamarin.Forms.Platform.Android.Plateforme.Attribut("versionName") };
+            => new PackageInfo { VersionName = Xamarin.Forms.Platform.Android.Plateforme.Attribut("versionName") };
     }
 
     public class PackageInfo
     {
-        public string PackageName { get; set; }
         public string VersionName { get; set; }
     }
 }

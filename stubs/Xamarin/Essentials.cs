@@ -12,7 +12,6 @@ namespace Xamarin.Essentials
     public static class Appareil
     {
         public static readonly List<string> Journal = new List<string>();
-        public static event Action<string> Montre;
         public static string FichierSuivant;
         public static Location Position;
         public static readonly Dictionary<Type, PermissionStatus> Autorisations = new Dictionary<Type, PermissionStatus>();
@@ -23,7 +22,6 @@ namespace Xamarin.Essentials
             {
                 Journal.Add(quoi);
             }
-            Montre?.Invoke(quoi);
         }
     }
 

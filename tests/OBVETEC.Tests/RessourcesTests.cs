@@ -23,8 +23,7 @@ namespace OBVETEC.Tests
                 new Regex(@"\bAppResources\.(\w+)\b"),
             };
             var cles = Directory.EnumerateFiles(src, "*.*", SearchOption.AllDirectories)
-                .Where(f => (f.EndsWith(".xaml") || f.EndsWith(".cs")) && !f.EndsWith("AppResources.Designer.cs")
-                    && !Regex.IsMatch(Path.GetFileName(f), @"\.\d\.xaml\.cs$"))
+                .Where(f => (f.EndsWith(".xaml") || f.EndsWith(".cs")) && !f.EndsWith("AppResources.Designer.cs"))
                 .SelectMany(f => motifs.SelectMany(m => m.Matches(File.ReadAllText(f)).Select(x => x.Groups[1].Value)))
                 .Where(c => c != "ResourceManager" && c != "getValue")
                 .Distinct().ToList();
