@@ -9,5 +9,5 @@ dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls "http://127.0.0.1:$PORT"
 SERVEUR=$!
 trap 'kill $SERVEUR 2>/dev/null' EXIT
 for _ in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null && break; sleep 0.2; done
-OBVETEC_API_URL="http://127.0.0.1:$PORT/" OBVETEC_GEOCODING_URL="http://127.0.0.1:$PORT/" \
+OBVETEC_API_URL="http://127.0.0.1:$PORT/" OBVETEC_GEOCODING_URL="http://localhost:$PORT/" \
     dotnet stubs/AndroidHost/bin/Debug/net10.0/AndroidHost.dll

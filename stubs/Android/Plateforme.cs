@@ -77,6 +77,11 @@ namespace Xamarin.Forms.Platform.Android
             {
                 shell.Navigated += (s, e) => Presenter(shell);
                 Presenter(shell);
+                // La page racine montrée, puis, comme la plateforme Android, le stand-in prend les
+                // pages modales de l'application (proxy de navigation de l'application, intérieur de
+                // celui du Shell), celles déjà ouvertes comprises.
+                shell.SendAppearing();
+                ((NavigationProxy)((NavigationProxy)shell.Navigation).Inner).Inner = new NavigationModale();
             }
             application.SendStart();
         }
@@ -285,6 +290,59 @@ namespace Xamarin.Forms.Platform.Android
                     }
                 }, null), null, interval, interval);
             }
+        }
+
+        /// <summary>
+        /// Les pages modales, comme les tient la plateforme Android : la page du dessus disparaît
+        /// quand une page modale s'ouvre, et celle qui redevient visible apparaît quand elle se
+        /// ferme. Le reste de la navigation appartient au Shell.
+        /// </summary>
+        private class NavigationModale : INavigation
+        {
+            private readonly List<Page> modales = new List<Page>();
+
+            private Page Dessus => modales.LastOrDefault() ?? Application.MainPage;
+
+            public IReadOnlyList<Page> ModalStack => modales.ToList();
+
+            public IReadOnlyList<Page> NavigationStack => new List<Page>();
+
+            public Task PushModalAsync(Page page) => PushModalAsync(page, true);
+
+            public Task PushModalAsync(Page page, bool animated)
+            {
+                Dessus.SendDisappearing();
+                modales.Add(page);
+                page.SendAppearing();
+                return Task.CompletedTask;
+            }
+
+            public Task<Page> PopModalAsync() => PopModalAsync(true);
+
+            public Task<Page> PopModalAsync(bool animated)
+            {
+                Page page = modales.Last();
+                modales.Remove(page);
+                page.SendDisappearing();
+                Dessus.SendAppearing();
+                return Task.FromResult(page);
+            }
+
+            public void InsertPageBefore(Page page, Page before) => throw new InvalidOperationException();
+
+            public Task<Page> PopAsync() => throw new InvalidOperationException();
+
+            public Task<Page> PopAsync(bool animated) => throw new InvalidOperationException();
+
+            public Task PopToRootAsync() => throw new InvalidOperationException();
+
+            public Task PopToRootAsync(bool animated) => throw new InvalidOperationException();
+
+            public Task PushAsync(Page page) => throw new InvalidOperationException();
+
+            public Task PushAsync(Page page, bool animated) => throw new InvalidOperationException();
+
+            public void RemovePage(Page page) => throw new InvalidOperationException();
         }
 
         private class InfosAppareil : DeviceInfo

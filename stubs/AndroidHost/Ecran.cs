@@ -49,6 +49,11 @@ namespace OBVETEC.Hote
                     Plateforme.Boucle.Executer(() => Shell.Current.SendBackButtonPressed());
                     break;
                 case "go":
+                    if (Shell.GetFlyoutBehavior(Plateforme.PageCourante) == FlyoutBehavior.Disabled)
+                    {
+                        erreur = "pas de menu sur cette page";
+                        break;
+                    }
                     string route = Reste(ligne);
                     bool racine = Shell.Current.Items.Any(i => i.Items.Any(s => s.Items.Any(c => c.Route == route)));
                     Plateforme.Boucle.Executer(async () => await Shell.Current.GoToAsync(racine ? "//" + route : route));

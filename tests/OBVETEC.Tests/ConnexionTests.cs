@@ -77,11 +77,9 @@ namespace OBVETEC.Tests
             appli.Toucher("‹Première connexion ?›");
             Assert.Contains(">> navigateur https://mamutuelle.example/", appli.Ecran);
 
-            appli.Faire("go informations_reset_mdp");
             appli.Toucher("‹Pour réinitialiser");
+            appli.Repondre(true);
             Assert.Contains(">> navigateur https://www.mutuelle.example/mot-de-passe-oublie", appli.Ecran);
-            appli.Toucher("[Fermer]");
-            Assert.Contains("/login", appli.Ecran.Split('\n')[0]);
         }
     }
 }

@@ -53,6 +53,12 @@ namespace OBVETEC.Tests
             appli.Faire("go contrat");
             appli.Toucher("[Nous écrire]");
             Assert.StartsWith("== //nous_ecrire_item/nous_ecrire", appli.Ecran);
+
+            appli.Toucher("image icon_exit.png");
+            appli.SeConnecter("B7654321", "654321");
+            Assert.True(appli.Montre("[Mon contrat]"));
+            appli.Faire("go contrat");
+            Assert.False(appli.Montre("[Voir Ma carte TP]"));
         }
 
         [Fact]

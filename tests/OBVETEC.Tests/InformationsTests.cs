@@ -12,6 +12,7 @@ namespace OBVETEC.Tests
             var appli = Appli.Connectee();
             appli.Faire("go informations_personnelles");
             Assert.True(appli.Montre("Marie DUPONT"));
+            Assert.True(appli.Montre("12/04/1980"));
             Assert.True(appli.Montre("12 RUE DES LILAS"));
             Assert.True(appli.Montre("06.12.34.56.78"));
             Assert.True(appli.Montre("IBAN : FR76 **** **** **** **** ***0 185"));
@@ -21,6 +22,13 @@ namespace OBVETEC.Tests
             appli.Toucher("[Informations bancaires]");
             appli.Toucher("‹Pour modifier vos coordonnées bancaires");
             Assert.Contains(">> ouvre https://www.melrono.example/web/melrono/login", appli.Ecran);
+
+            appli.Toucher("image icon_exit.png");
+            appli.SeConnecter("B7654321", "654321");
+            appli.Faire("go informations_personnelles");
+            Assert.True(appli.Montre("Jean LEROY"));
+            Assert.False(appli.Montre("DUPONT"));
+            Assert.False(appli.Montre("IBAN : FR76"));
         }
 
         [Fact]
@@ -43,6 +51,7 @@ namespace OBVETEC.Tests
                     appli.Repondre(false);
                 }
                 Assert.StartsWith("== //informations_personnelles_item/informations_personnelles", appli.Ecran);
+                Assert.False(appli.Montre("01.40.00.00.11"));
 
                 appli = Appli.Connectee();
                 appli.Faire("go informations_personnelles");
@@ -73,6 +82,12 @@ namespace OBVETEC.Tests
             Assert.StartsWith("== //prevention_plurielle_item/prevention_plurielle", appli.Ecran);
             appli.Toucher("[Consulter le site]");
             Assert.Contains(">> ouvre https://www.preventionplurielle.example/?login=A1234567", appli.Ecran);
+
+            appli.Toucher("image icon_exit.png");
+            appli.SeConnecter("B7654321", "654321");
+            appli.Faire("go prevention_plurielle");
+            appli.Toucher("[Consulter le site]");
+            Assert.Contains(">> ouvre https://www.preventionplurielle.example/?login=B7654321", appli.Ecran);
         }
     }
 }

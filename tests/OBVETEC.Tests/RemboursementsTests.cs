@@ -71,6 +71,9 @@ namespace OBVETEC.Tests
             appli.Toucher("zone touchable");
             Assert.StartsWith("== //remboursement_item/remboursement", appli.Ecran);
             Assert.True(appli.Montre("ligne 1 : 7.50 € · versé le"));
+            appli.Faire("go contrat");
+            appli.Toucher("image remboursements_bar_gris.png");
+            Assert.StartsWith("== //remboursement_item/remboursement", appli.Ecran);
         }
 
         [Fact]
@@ -105,8 +108,10 @@ namespace OBVETEC.Tests
             appli.Faire("go remboursement");
             appli.Toucher("[Mes relevés mensuels]");
             Assert.Equal(6, Lignes(appli));
-            string semestre = Regex.Match(appli.Ecran, @"→ (Du \S+ au \S+)").Groups[1].Value;
             string precedent = Regex.Match(appli.Ecran, @"liste : [^|]+\| (Du \S+ au \S+)").Groups[1].Value;
+            appli.Choisir("liste : Du", precedent);
+            Assert.True(appli.Montre("→ " + precedent));
+            Assert.Equal(6, Lignes(appli));
 
             appli.Toucher("‹ico_Pdf.png›", 5);
             Assert.Contains("pdf_viewer", appli.Ecran.Split('\n')[0]);
@@ -118,9 +123,8 @@ namespace OBVETEC.Tests
             Assert.Equal(avant + 1, CourrielsEnvoyes());
             appli.Repondre(false);
 
-            appli.Faire("back");
-            Assert.True(appli.Montre("→ " + semestre));
-            appli.Choisir("liste : Du", precedent);
+            appli.Toucher("zone touchable");
+            Assert.Contains("remboursement_releves_mensuels", appli.Ecran.Split('\n')[0]);
             Assert.True(appli.Montre("→ " + precedent));
             Assert.Equal(6, Lignes(appli));
         }

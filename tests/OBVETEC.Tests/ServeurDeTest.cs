@@ -10,7 +10,7 @@ namespace OBVETEC.Tests
 {
     /// <summary>
     /// Le serveur de stubs/Server, démarré une fois dans le processus des tests sur un port de
-    /// 127.0.0.1 ; OBVETEC_API_URL et OBVETEC_GEOCODING_URL pointent dessus.
+    /// 127.0.0.1 ; OBVETEC_API_URL y pointe, et OBVETEC_GEOCODING_URL par « localhost », un autre hôte.
     /// </summary>
     public static class ServeurDeTest
     {
@@ -40,7 +40,7 @@ namespace OBVETEC.Tests
             app.StartAsync().GetAwaiter().GetResult();
 
             Environment.SetEnvironmentVariable("OBVETEC_API_URL", Url);
-            Environment.SetEnvironmentVariable("OBVETEC_GEOCODING_URL", Url);
+            Environment.SetEnvironmentVariable("OBVETEC_GEOCODING_URL", "http://localhost:" + port + "/");
             Environment.SetEnvironmentVariable("OBVETEC_DATA", Path.Combine(dossier, "appareil"));
             OBVETEC.Tools.HttpHelper.host = Url;
             return donnees;

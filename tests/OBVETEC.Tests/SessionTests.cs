@@ -19,6 +19,19 @@ namespace OBVETEC.Tests
             Assert.Contains("/login", appli.Ecran.Split('\n')[0]);
             Assert.Null(UserHelper.loggedPersonne);
             Assert.Equal(string.Empty, HttpHelper.accessToken);
+
+            // Reconnecté, chaque section montre de nouveau sa page, pas la connexion.
+            appli.SeConnecter("A1234567", "123456");
+            foreach (string section in new[] { "contrat", "remboursement", "informations_personnelles" })
+            {
+                appli.Faire("go " + section);
+                appli.Toucher("image icon_exit.png");
+                Assert.EndsWith("/" + section + "/login", appli.Ecran.Split('\n')[0]);
+                appli.SeConnecter("A1234567", "123456");
+                Assert.StartsWith("== //accueil_item/accueil\n", appli.Ecran);
+                appli.Faire("go " + section);
+                Assert.StartsWith("== //" + section + "_item/" + section + "\n", appli.Ecran);
+            }
         }
 
         [Theory]

@@ -312,6 +312,7 @@ namespace OBVETEC.Pages
         {
             OnPropertyChanged("showContactUtiles");
             OnPropertyChanged("showCarteTP");
+            OnPropertyChanged("Contrat_Sante_Cartetp");
         }
 
         public async void LoadDataAsync()

@@ -133,7 +133,7 @@ namespace OBVETEC.Pages
         public string DateNaissance
         {
             get { return dateNaissance; }
-            set { dateNaissance = value; OnPropertyChanged("DateNaissance"); }
+            set { dateNaissance = value; OnPropertyChanged("DateNaissance"); OnPropertyChanged("HasDateNaissance"); OnPropertyChanged("HasNotDateNaissance"); }
         }
         public Boolean HasNumFixe
         {
@@ -295,6 +295,11 @@ namespace OBVETEC.Pages
         public async void LoadData()
         {
             var personne = UserHelper.loggedPersonne;
+            // Shell keeps the page: each load starts from empty values, so nothing of a previous
+            // member, nor a deleted entry, stays on screen.
+            NumFixe = NumPortable = AdresseEmail = Adresse1 = Adresse2 = Adresse3 = Adresse4 = AdresseCPVille = null;
+            BanqueRemboursement = IBANRemboursement = TitulaireRemboursement = BicRemboursement = null;
+            BanquePrelevements = IBANPrelevements = TitulairePrelevements = BicPrelevements = null;
 
             // The busy flag is cleared as soon as the personal data loads. The referral-code
             // request further down runs without it.

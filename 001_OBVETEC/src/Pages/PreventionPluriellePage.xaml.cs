@@ -25,7 +25,6 @@ namespace OBVETEC.Pages
             {
                 Command =  new Command(() => { Shell.Current.FlyoutIsPresented = true; })
             });
-            getUrlPreventionPlurielle(); 
         }
 
         protected override void OnAppearing()
@@ -38,10 +37,12 @@ namespace OBVETEC.Pages
                 UserHelper.LogOut();
                 return;
             }
+            // Fetched on each appearance, for the member signed in now.
+            getUrlPreventionPlurielle();
         }
 
         /// <summary>
-        /// Fire-and-forget from the constructor: any exception thrown by the service is not
+        /// Fire-and-forget from OnAppearing: any exception thrown by the service is not
         /// observed by the caller.
         /// </summary>
         async void getUrlPreventionPlurielle()
@@ -56,7 +57,7 @@ namespace OBVETEC.Pages
         /// <param name="e"></param>
         public async void OnTapConsulterSite(object sender, EventArgs e)
         {
-            // The address arrives asynchronously from the constructor, so a tap before the service
+            // The address arrives asynchronously from OnAppearing, so a tap before the service
             // answers finds it null and does nothing rather than throwing.
             if (string.IsNullOrEmpty(urlPreventionPlurielle))
                 return;

@@ -21,10 +21,10 @@ namespace OBVETEC.Pages
         {
             set
             {
-                // Values other than "sante" or "prevoyance" change nothing.
-                if( value.Equals( "sante" ) )
+                // Values other than "sante" or "prevoyance", null included, change nothing.
+                if( "sante".Equals( value ) )
                     ActiverModeSante( null, null );
-                else if( value.Equals( "prevoyance" ) )
+                else if( "prevoyance".Equals( value ) )
                     ActiverModePrevoyance( null, null );
             }
         }

@@ -177,9 +177,12 @@ namespace OBVETEC.Pages
                     year--;
                 }
             }
+            // Replacing the picker's items clears its selection, which the two-way binding writes
+            // back as null: a period passed in through the query property is kept. Otherwise the
+            // newest half year is selected.
+            string periodeRecue = SelectedPeriode;
             ListPeriode = dates;
-            // A period passed in through the query property is kept. Otherwise the newest half
-            // year is selected.
+            SelectedPeriode = periodeRecue;
             if (SelectedPeriode == null)
             {
                 SelectedPeriode = ListPeriode[0];

@@ -106,16 +106,20 @@ namespace OBVETEC.Tools
 
         private static async Task<HttpResponseMessage> EnvoyerAsync(HttpRequestMessage requete)
         {
-            requete.Headers.Add("codeApplication", "APP_MOBILE");
-            requete.Headers.Add("typeApplication", "APP");
-            requete.Headers.Add("mutuelleGestion", "OBVETEC");
-            if (!string.IsNullOrEmpty(appVersion))
+            // Les en-têtes de la mutuelle et le jeton de session ne partent que vers son API.
+            if (requete.RequestUri.AbsoluteUri.StartsWith(host, StringComparison.OrdinalIgnoreCase))
             {
-                requete.Headers.Add("versionApplication", appVersion);
-            }
-            if (!string.IsNullOrEmpty(accessToken))
-            {
-                requete.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
+                requete.Headers.Add("codeApplication", "APP_MOBILE");
+                requete.Headers.Add("typeApplication", "APP");
+                requete.Headers.Add("mutuelleGestion", "OBVETEC");
+                if (!string.IsNullOrEmpty(appVersion))
+                {
+                    requete.Headers.Add("versionApplication", appVersion);
+                }
+                if (!string.IsNullOrEmpty(accessToken))
+                {
+                    requete.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
+                }
             }
 
             HttpResponseMessage response;
