@@ -140,23 +140,28 @@ namespace OBVETEC.Server
             var c = (criteres ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries)
                 .Select(p => p.Split('=', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0].Trim(), p => p[1].Trim());
             if (!c.TryGetValue("Numero_Affiliation", out string contrat)) return null;
-            var decomptes = Liste("decomptes").Where(x => (string)x["numContrat"] == contrat);
+            // Les décomptes GS (numéro, date de paiement, montants par ligne) se lisent comme les autres.
+            var decomptes = Liste("decomptes")
+                .Select(x => (contrat: (string)x["numContrat"], facture: (string)x["numFacture"], date: (string)x["dateDecompte"], montant: (string)x["montantTotalRemboursementRC"]))
+                .Concat(Liste("decomptesGS").Select(x => (contrat: (string)x["numContrat"], facture: (string)x["numDecompte"], date: (string)x["dtPaiement"],
+                    montant: x["detailDecomptes"].AsArray().Sum(l => (double)l["montantRC"]).ToString("0.00", CultureInfo.InvariantCulture))))
+                .Where(x => x.contrat == contrat);
             if (c.TryGetValue("Num_Facture", out string facture))
             {
-                decomptes = decomptes.Where(x => (string)x["numFacture"] == facture);
+                decomptes = decomptes.Where(x => x.facture == facture);
             }
             else if (c.TryGetValue("Date_Debut_Paiement", out string debut) && c.TryGetValue("Date_Fin_Paiement", out string fin))
             {
                 DateTime d1 = DateTime.ParseExact(debut, "dd-MM-yyyy", CultureInfo.InvariantCulture);
                 DateTime d2 = DateTime.ParseExact(fin, "dd-MM-yyyy", CultureInfo.InvariantCulture);
-                decomptes = decomptes.Where(x => Criteres.Date((string)x["dateDecompte"]) is DateTime d && d >= d1 && d <= d2);
+                decomptes = decomptes.Where(x => Criteres.Date(x.date) is DateTime d && d >= d1 && d <= d2);
             }
             else
             {
                 return null;
             }
-            var lignes = decomptes.OrderBy(x => (string)x["dateDecompte"])
-                .Select(x => (string)x["dateDecompte"] + "  facture " + (string)x["numFacture"] + "  remboursé " + (string)x["montantTotalRemboursementRC"] + " EUR").ToList();
+            var lignes = decomptes.OrderBy(x => x.date)
+                .Select(x => x.date + "  facture " + x.facture + "  remboursé " + x.montant + " EUR").ToList();
             if (lignes.Count == 0) lignes.Add("Aucun remboursement sur la période.");
             return Pdf.Document("Relevé de remboursements - adhérent " + c.GetValueOrDefault("Ref_Adherent"), lignes);
         }
@@ -173,6 +178,15 @@ namespace OBVETEC.Server
             string valeur = (string)media?["numero"]?["numero"] ?? (string)media?["valeur"]?["valeur"] ?? (adresse != null ? "adresse" : null);
             coordonnee = coordonnee.DeepClone();
             coordonnee["active"] = !string.IsNullOrWhiteSpace(valeur);
+            // Le type de voie et l'indice de répétition arrivent par leur libellé : la mutuelle garde
+            // la référence correspondante de ses propres listes.
+            var postale = coordonnee["coordonneeMediatique"]?["adressePostale"];
+            foreach (var (champ, domaine) in new[] { ("typeVoie", "TVOI"), ("typeBisVoie", "TBVO") })
+            {
+                var meta = Liste("domaines").Where(x => (string)x["code"] == domaine).SelectMany(x => x["metaDonnees"].AsArray())
+                    .FirstOrDefault(m => (string)m["libLong"] == (string)postale?[champ]);
+                if (meta != null) postale[champ] = (string)meta["reference"];
+            }
             lock (verrou)
             {
                 var liste = racine["coordonnees"].AsArray();

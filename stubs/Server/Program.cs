@@ -67,7 +67,10 @@ namespace OBVETEC.Server
             api.MapPost("/api/v1/santeclair/generatetoken", (HttpRequest r) =>
                 Json(new JsonObject { ["token"] = "SC-" + Guid.NewGuid().ToString("N") }));
             api.MapGet("/api/v1/appmobile/contactmutuelle/{numContrat}/{numAdherent}", (string numContrat, string numAdherent) =>
-                Json(d.Copie("contact")));
+            {
+                var contrat = d.Liste("contrats").FirstOrDefault(c => (string)c["numContrat"] == numContrat && (string)c["numAdherent"] == numAdherent);
+                return contrat == null ? Erreur(404, "Contrat inconnu.") : Json(contrat["contact"]?.DeepClone());
+            });
 
             // Attestations et documents juridiques
             api.MapGet("/api/v2/attestations/{numAdherent}", (string numAdherent) =>
@@ -81,7 +84,8 @@ namespace OBVETEC.Server
             {
                 var attestation = d.Liste("attestations").FirstOrDefault(a => (string)a["numAdherent"] == numAdherent && (string)a["code"] == code);
                 if (attestation == null) return Erreur(404, "Attestation inconnue.");
-                return EnvoyerGabarit(d, await Corps(r), Pdf.Document((string)attestation["libelle"], d.LignesAttestation(numAdherent, null)));
+                var corps = await Corps(r);
+                return EnvoyerGabarit(d, corps, Pdf.Document((string)attestation["libelle"], d.LignesAttestation(numAdherent, (string)corps?["bpu"])));
             });
             api.MapGet("/api/v2/attestations/juridiques/{numAdherent}", (string numAdherent, string statutRiRmSante, string statutRiRmPrev) =>
                 Data(d.Liste("documentsJuridiques").Where(j => j["statut"] == null || (string)j["statut"] == statutRiRmSante || (string)j["statut"] == statutRiRmPrev)));

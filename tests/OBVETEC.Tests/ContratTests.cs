@@ -47,6 +47,9 @@ namespace OBVETEC.Tests
 
             appli.Toucher("[Télécharger vos attestations]");
             Assert.Contains("/contrat/documents", appli.Ecran.Split('\n')[0]);
+            // La ligne, son PDF, son envoi par courriel.
+            appli.Faire("tap " + (appli.N("Attestation de droits · Paul DUPONT") + 2));
+            Assert.Contains("Paul DUPONT", ServeurDeTest.DernierPdfEnvoye());
             appli.Faire("back");
             appli.Toucher("[Voir Ma carte TP]");
             Assert.Contains("/contrat/carte_tp", appli.Ecran.Split('\n')[0]);
@@ -59,6 +62,7 @@ namespace OBVETEC.Tests
             Assert.True(appli.Montre("[Mon contrat]"));
             appli.Faire("go contrat");
             Assert.False(appli.Montre("[Voir Ma carte TP]"));
+            Assert.True(appli.Montre("8 place de la Défense"));
         }
 
         [Fact]

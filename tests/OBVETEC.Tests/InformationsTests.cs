@@ -56,10 +56,12 @@ namespace OBVETEC.Tests
                 appli = Appli.Connectee();
                 appli.Faire("go informations_personnelles");
                 Assert.True(appli.Montre("+33699999999"));
-                Assert.True(appli.Montre("Avenue DES LILAS"));
+                Assert.True(appli.Montre("12 B AV DES LILAS"));
                 Assert.False(appli.Montre("01.40.00.00.11"));
 
                 appli.Toucher("[Informations personnelles]");
+                Assert.True(appli.Montre("| Rue  → Avenue"));
+                Assert.True(appli.Montre("| Ter  → Bis"));
                 appli.Toucher("‹Je suis marié(e)");
                 Assert.StartsWith("== //nous_ecrire_item/nous_ecrire", appli.Ecran);
             }

@@ -58,6 +58,14 @@ namespace OBVETEC.Tests
             int avant = CourrielsEnvoyes();
             appli.Toucher("[Envoyer le courrier par mail]");
             Assert.Equal(avant + 1, CourrielsEnvoyes());
+
+            // Un décompte GS : le relevé envoyé porte son montant.
+            appli = Appli.Connectee("B7654321", "654321");
+            appli.Faire("go remboursement");
+            appli.Toucher("ligne 1 :");
+            Assert.True(appli.Montre("20.00 €"));
+            appli.Toucher("[Envoyer le courrier par mail]");
+            Assert.Contains("20.00", ServeurDeTest.DernierPdfEnvoye());
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Logging;
 using OBVETEC.Server;
@@ -21,6 +23,17 @@ namespace OBVETEC.Tests
         public static string Url { get; private set; }
 
         public static void Assurer() => _ = instance.Value;
+
+        /// <summary>Le texte du PDF joint au dernier courriel écrit dans l'outbox.</summary>
+        public static string DernierPdfEnvoye()
+        {
+            string eml = File.ReadAllText(Directory.GetFiles(Donnees.Outbox).OrderBy(f => f).Last());
+            string base64 = Regex.Match(eml, @"base64\r\n\r\n([^-]+)\r\n--").Groups[1].Value;
+            using (var pdf = UglyToad.PdfPig.PdfDocument.Open(Convert.FromBase64String(base64)))
+            {
+                return string.Join("\n", pdf.GetPages().Select(p => p.Text));
+            }
+        }
 
         private static Donnees Demarrer()
         {
