@@ -30,5 +30,15 @@ namespace OBVETEC.Droid
             base.OnActivityResult(requestCode, resultCode, data);
             CameraProvider.OnResult(requestCode, resultCode);
         }
+
+        /// <summary>
+        /// Les réponses aux demandes d'autorisation passent à Xamarin.Essentials, qui termine la
+        /// demande en cours.
+        /// </summary>
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)
+        {
+            Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
     }
 }

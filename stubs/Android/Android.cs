@@ -52,7 +52,7 @@ namespace Android.Util
         public float Density { get; set; } = 2f;
     }
 
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
+    public enum ComplexUnitType { Px = 0, Dip = 1 }
 
     public static class TypedValue
     {
@@ -76,7 +76,7 @@ namespace Android.Content.Res
 namespace Android.Content.PM
 {
     [Flags]
-    public enum PackageInfoFlags { None = 0 }
+    public enum PackageInfoFlags { }
 
     /// <summary>Les informations du paquet installé, lues dans son manifeste.</summary>
     public class PackageManager
@@ -89,6 +89,8 @@ namespace Android.Content.PM
     {
         public string VersionName { get; set; }
     }
+
+    public enum Permission { Denied = -1, Granted = 0 }
 }
 
 namespace Android.Content
@@ -99,6 +101,9 @@ namespace Android.Content
         public virtual Context ApplicationContext => this;
         public string PackageName => Xamarin.Forms.Platform.Android.Plateforme.Attribut("package");
         public PM.PackageManager PackageManager { get; } = new PM.PackageManager();
+
+        public PM.Permission CheckSelfPermission(string permission)
+            => Xamarin.Forms.Platform.Android.Plateforme.Accordee(permission) ? PM.Permission.Granted : PM.Permission.Denied;
 
         /// <summary>Le cache externe de l'application, dans le dossier de données des stand-ins.</summary>
         public Java.IO.File ExternalCacheDir
@@ -132,7 +137,7 @@ namespace Android.Content
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, FirstUser = 1, Ok = -1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Activity : Android.Content.Context
     {
@@ -149,6 +154,28 @@ namespace Android.App
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Android.Content.Intent data)
         {
         }
+
+        /// <summary>L'invite d'Android part vers l'hôte ; sa réponse revient par OnRequestPermissionsResult.</summary>
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            Xamarin.Forms.Platform.Android.Plateforme.DemanderAutorisations(this, permissions, requestCode);
+        }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)
+        {
+        }
+
+        protected virtual void OnPause()
+        {
+        }
+
+        protected virtual void OnResume()
+        {
+        }
+
+        internal void Pauser() => OnPause();
+
+        internal void Reprendre() => OnResume();
 
         internal void LivrerResultat(int requestCode, Result resultCode) => OnActivityResult(requestCode, resultCode, null);
 
@@ -168,13 +195,13 @@ namespace Android.Provider
 namespace Android.Text
 {
     [Flags]
-    public enum InputTypes { Null = 0, ClassText = 1, TextFlagNoSuggestions = 524288 }
+    public enum InputTypes { ClassText = 1, TextFlagNoSuggestions = 524288 }
 }
 
 namespace Android.Views
 {
     [Flags]
-    public enum GravityFlags { NoGravity = 0, CenterVertical = 16, Start = 8388611 }
+    public enum GravityFlags { CenterVertical = 16, Start = 8388611 }
 
     /// <summary>Une vue : garde sa taille, ses marges intérieures et son fond.</summary>
     public class View

@@ -1,8 +1,12 @@
-// Stand-in de Xamarin.Forms.Platform.Android et de Xamarin.Essentials.Platform : Forms.Init installe
-// la plateforme sans écran (Plateforme), l'activité lance l'application, les moteurs de rendu
-// reçoivent leur élément et ses changements et posent leurs réglages sur des vues stand-in.
+// Stand-in de Xamarin.Forms.Platform.Android, de Xamarin.Essentials.Platform et des autorisations de
+// Xamarin.Essentials sur Android : Forms.Init installe la plateforme sans écran (Plateforme),
+// l'activité lance l'application et la met en veille, les moteurs de rendu reçoivent leur élément et
+// ses changements et posent leurs réglages sur des vues stand-in.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -32,6 +36,19 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Application application)
         {
             Plateforme.Lancer(application);
+        }
+
+        /// <summary>L'activité en arrière-plan : l'application se met en veille (et garde ses propriétés).</summary>
+        protected override void OnPause()
+        {
+            base.OnPause();
+            Plateforme.Application?.SendSleep();
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            Plateforme.Application?.SendResume();
         }
     }
 
@@ -261,5 +278,79 @@ namespace Xamarin.Essentials
         {
             CurrentActivity = activity;
         }
+
+        /// <summary>Les réponses d'Android aux demandes d'autorisation, que l'activité transmet.</summary>
+        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, global::Android.Content.PM.Permission[] grantResults)
+        {
+            Permissions.Repondre(requestCode, grantResults);
+        }
+    }
+
+    /// <summary>
+    /// Les autorisations comme sur Android : l'état est celui que l'activité connaît, une demande
+    /// passe par l'invite d'Android et se termine quand la réponse arrive par Platform.
+    /// </summary>
+    public static class Permissions
+    {
+        private static readonly Dictionary<int, TaskCompletionSource<PermissionStatus>> demandes = new Dictionary<int, TaskCompletionSource<PermissionStatus>>();
+        private static int dernierCode;
+
+        public abstract class BasePermission
+        {
+            internal abstract string Android { get; }
+        }
+
+        public class Phone : BasePermission
+        {
+            internal override string Android => "android.permission.CALL_PHONE";
+        }
+
+        public class LocationWhenInUse : BasePermission
+        {
+            internal override string Android => "android.permission.ACCESS_FINE_LOCATION";
+        }
+
+        public class Camera : BasePermission
+        {
+            internal override string Android => "android.permission.CAMERA";
+        }
+
+        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new()
+            => Task.FromResult(Statut(new TPermission()));
+
+        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new()
+        {
+            var permission = new TPermission();
+            if (Statut(permission) == PermissionStatus.Granted)
+            {
+                return Task.FromResult(PermissionStatus.Granted);
+            }
+            var reponse = new TaskCompletionSource<PermissionStatus>();
+            int code;
+            lock (demandes)
+            {
+                code = ++dernierCode;
+                demandes[code] = reponse;
+            }
+            Platform.CurrentActivity.RequestPermissions(new[] { permission.Android }, code);
+            return reponse.Task;
+        }
+
+        internal static void Repondre(int code, global::Android.Content.PM.Permission[] resultats)
+        {
+            TaskCompletionSource<PermissionStatus> reponse;
+            lock (demandes)
+            {
+                if (!demandes.TryGetValue(code, out reponse))
+                {
+                    return;
+                }
+                demandes.Remove(code);
+            }
+            reponse.SetResult(resultats.All(r => r == global::Android.Content.PM.Permission.Granted) ? PermissionStatus.Granted : PermissionStatus.Denied);
+        }
+
+        private static PermissionStatus Statut(BasePermission permission)
+            => Platform.CurrentActivity.CheckSelfPermission(permission.Android) == global::Android.Content.PM.Permission.Granted ? PermissionStatus.Granted : PermissionStatus.Denied;
     }
 }

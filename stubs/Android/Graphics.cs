@@ -85,7 +85,7 @@ namespace Android.Graphics
     {
         internal SKPath Sk { get; } = new SKPath();
 
-        public enum Direction { Cw, Ccw }
+        public enum Direction { Cw }
 
         public void AddRoundRect(RectF rect, float rx, float ry, Direction dir)
             => Sk.AddRoundRect(rect.Sk, rx, ry, dir == Direction.Cw ? SKPathDirection.Clockwise : SKPathDirection.CounterClockwise);
@@ -114,7 +114,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-    public enum ShapeType { Rectangle, Oval, Line, Ring }
+    public enum ShapeType { Rectangle }
 
     public abstract class Drawable
     {

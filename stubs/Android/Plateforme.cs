@@ -1,6 +1,7 @@
 // Stand-in de la plateforme Android de Xamarin.Forms, sans écran : services de plateforme, pages
 // racines du Shell créées à la navigation, moteurs de rendu enregistrés créés pour chaque élément
-// de la page montrée, alertes tenues pour l'hôte, boucle de l'interface que l'hôte fait tourner.
+// de la page montrée, pages modales, alertes et invites d'autorisation tenues pour l'hôte, dossier de
+// l'application, cycle de vie de l'activité, boucle de l'interface que l'hôte fait tourner.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -29,6 +30,11 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>La photo que prendra le prochain appareil photo (commande photo).</summary>
         public static string PhotoSuivante;
+
+        /// <summary>Les autorisations Android accordées ; à chaque lancement, aucune n'a été demandée.</summary>
+        private static readonly HashSet<string> accordees = new HashSet<string>();
+
+        private static global::Android.App.Activity activiteLancee;
 
         public static Application Application { get; private set; }
 
@@ -102,8 +108,63 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         public static void Demarrer(global::Android.App.Activity activite)
         {
+            // Comme Android donne à chaque application son dossier : ses documents (Personal) et ses
+            // données locales sont dans le dossier de données de l'appareil.
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", DossierDonnees);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DossierDonnees);
+            lock (accordees)
+            {
+                accordees.Clear();
+            }
+            activiteLancee = activite;
             Boucle.Reprendre();
             Boucle.Executer(() => activite.Creer(null));
+        }
+
+        /// <summary>L'activité passe en arrière-plan (commande pause, et quit).</summary>
+        public static void Pause() => Boucle.Executer(activiteLancee.Pauser);
+
+        /// <summary>L'activité revient au premier plan (commande resume).</summary>
+        public static void Reprise() => Boucle.Executer(activiteLancee.Reprendre);
+
+        internal static bool Accordee(string permission)
+        {
+            lock (accordees)
+            {
+                return accordees.Contains(permission);
+            }
+        }
+
+        /// <summary>
+        /// L'invite d'Android, montrée à l'hôte comme une alerte : sa réponse (answer yes|no) fixe
+        /// l'autorisation puis arrive à l'activité par OnRequestPermissionsResult.
+        /// </summary>
+        internal static void DemanderAutorisations(global::Android.App.Activity activite, string[] permissions, int code)
+        {
+            var invite = new AlertArguments("Autorisation Android", "Autoriser l'application : " + string.Join(", ", permissions) + " ?", "Autoriser", "Refuser");
+            lock (Alertes)
+            {
+                Alertes.Add(invite);
+            }
+            invite.Result.Task.ContinueWith(reponse => Boucle.Post(_ =>
+            {
+                lock (accordees)
+                {
+                    foreach (string permission in permissions)
+                    {
+                        if (reponse.Result)
+                        {
+                            accordees.Add(permission);
+                        }
+                        else
+                        {
+                            accordees.Remove(permission);
+                        }
+                    }
+                }
+                var resultats = permissions.Select(p => reponse.Result ? global::Android.Content.PM.Permission.Granted : global::Android.Content.PM.Permission.Denied).ToArray();
+                activite.OnRequestPermissionsResult(code, permissions, resultats);
+            }, null), TaskContinuationOptions.ExecuteSynchronously);
         }
 
         /// <summary>La page montrée, ou la page principale hors Shell.</summary>

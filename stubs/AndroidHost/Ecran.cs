@@ -2,6 +2,7 @@
 // texte (éléments interactifs numérotés) et exécute les commandes de l'utilisateur.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using OBVETEC.Droid;
@@ -38,7 +39,26 @@ namespace OBVETEC.Hote
             switch (mots[0])
             {
                 case "quit":
+                    // Comme un téléphone quand l'application le quitte : elle passe en veille.
+                    Plateforme.Pause();
                     return null;
+                case "pause":
+                    Plateforme.Pause();
+                    break;
+                case "resume":
+                    Plateforme.Reprise();
+                    break;
+                case "position":
+                    if (mots.Length == 3 && double.TryParse(mots[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double latitude)
+                        && double.TryParse(mots[2], NumberStyles.Float, CultureInfo.InvariantCulture, out double longitude))
+                    {
+                        Appareil.Position = new Location(latitude, longitude);
+                    }
+                    else
+                    {
+                        erreur = "position LATITUDE LONGITUDE";
+                    }
+                    break;
                 case "photo":
                     Plateforme.PhotoSuivante = Reste(ligne);
                     break;

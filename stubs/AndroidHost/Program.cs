@@ -1,6 +1,6 @@
 // Hôte Android stand-in : lit une commande par ligne sur l'entrée standard et affiche l'écran.
 // Commandes : tap N, type N texte, pick N élément, back, go ROUTE, photo FICHIER, file FICHIER,
-// answer yes|no, screen, quit.
+// position LATITUDE LONGITUDE, answer yes|no, pause, resume, screen, quit.
 using System;
 
 namespace OBVETEC.Hote

@@ -1,6 +1,7 @@
 // Stand-in de Xamarin.Essentials : ce que le téléphone ferait (navigateur, application ouverte,
 // composeur, application de cartes, partage) est consigné dans Appareil.Journal, que l'hôte affiche ;
-// le fichier choisi, la position et l'état des autorisations sont ceux que l'hôte a donnés.
+// le fichier choisi et la position sont ceux que l'hôte a donnés (les autorisations, qui passent par
+// Android, sont dans stubs/Android).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +15,6 @@ namespace Xamarin.Essentials
         public static readonly List<string> Journal = new List<string>();
         public static string FichierSuivant;
         public static Location Position;
-        public static readonly Dictionary<Type, PermissionStatus> Autorisations = new Dictionary<Type, PermissionStatus>();
 
         internal static void Montrer(string quoi)
         {
@@ -25,7 +25,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum BrowserLaunchMode { SystemPreferred, External }
+    public enum BrowserLaunchMode { SystemPreferred }
 
     public static class Browser
     {
@@ -118,7 +118,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum GeolocationAccuracy { Default, Lowest, Low, Medium, High, Best }
+    public enum GeolocationAccuracy { Medium = 3 }
 
     public class GeolocationRequest
     {
@@ -213,33 +213,5 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
-
-    public static class Permissions
-    {
-        public abstract class BasePermission
-        {
-        }
-
-        public class Phone : BasePermission
-        {
-        }
-
-        public class LocationWhenInUse : BasePermission
-        {
-        }
-
-        public class Camera : BasePermission
-        {
-        }
-
-        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new()
-            => Task.FromResult(Appareil.Autorisations.TryGetValue(typeof(TPermission), out var statut) ? statut : PermissionStatus.Granted);
-
-        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new()
-        {
-            Appareil.Montrer("demande l'autorisation " + typeof(TPermission).Name);
-            return CheckStatusAsync<TPermission>();
-        }
-    }
+    public enum PermissionStatus { Denied = 1, Granted = 3 }
 }

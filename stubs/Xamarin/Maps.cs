@@ -43,9 +43,9 @@ namespace Xamarin.Forms.Maps
         public static MapSpan FromCenterAndRadius(Position center, Distance radius) => new MapSpan(center, radius);
     }
 
-    public enum MapType { Street, Satellite, Hybrid }
+    public enum MapType { Street }
 
-    public enum PinType { Generic, Place, SavedPin, SearchResult }
+    public enum PinType { Place = 1 }
 
     public class PinClickedEventArgs : EventArgs
     {

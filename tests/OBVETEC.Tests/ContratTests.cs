@@ -31,6 +31,8 @@ namespace OBVETEC.Tests
             Assert.False(appli.Montre("- Maintien de salaire"));
 
             appli.Toucher("[Appeler]");
+            Assert.Contains("!! Autorisation Android : Autoriser l'application : android.permission.CALL_PHONE ?", appli.Ecran);
+            appli.Repondre(true);
             appli.Repondre(true);
             Assert.Contains(">> appelle 0140000000", appli.Ecran);
             appli.Toucher("[Appeler la CPAM]");
@@ -50,6 +52,7 @@ namespace OBVETEC.Tests
             // La ligne, son PDF, son envoi par courriel.
             appli.Faire("tap " + (appli.N("Attestation de droits · Paul DUPONT") + 2));
             Assert.Contains("Paul DUPONT", ServeurDeTest.DernierPdfEnvoye());
+            appli.Repondre(false);
             appli.Faire("back");
             appli.Toucher("[Voir Ma carte TP]");
             Assert.Contains("/contrat/carte_tp", appli.Ecran.Split('\n')[0]);

@@ -16,6 +16,7 @@ namespace OBVETEC.Tests
             appli.Choisir("liste : Sélectionner", "Médecin généraliste");
             appli.Saisir("champ «Saisir un code postal»", "69003");
             appli.Toucher("[]");
+            appli.Repondre(true);
             Assert.True(appli.Montre("1 résultats"));
             Assert.True(appli.Montre("carte : 1 lieux"));
             appli.Toucher("lieu Dr Bernard Luc");
@@ -24,6 +25,7 @@ namespace OBVETEC.Tests
             appli.Toucher("image pro_sante_liste.png");
             Assert.True(appli.Montre("ligne 1 : Dr Bernard Luc · 5 rue Garibaldi · 69003 LYON · 0478000003"));
             appli.Toucher("‹Téléphoner›");
+            appli.Repondre(true);
             Assert.Contains(">> appelle 0478000003", appli.Ecran);
             appli.Toucher("‹Se rendre›");
             Assert.Contains(">> itinéraire vers Dr Bernard Luc", appli.Ecran);
@@ -35,26 +37,25 @@ namespace OBVETEC.Tests
             var appli = Appli.Connectee();
             appli.Faire("go professionnel_sante");
             appli.Choisir("liste : Sélectionner", "Opticien");
-            Appareil.Position = new Location(48.8320, 2.3560);
             try
             {
                 appli.Toucher("[Rechercher autour]");
-                Assert.True(appli.Montre("lieu Optique Italie"));
+                Assert.Contains("!! Autorisation Android : Autoriser l'application : android.permission.ACCESS_FINE_LOCATION ?", appli.Ecran);
+                appli.Repondre(false);
+                Assert.DoesNotContain("!! ", appli.Ecran);
 
-                Appareil.Position = null;
                 appli.Toucher("[Rechercher autour]");
+                appli.Repondre(true);
                 Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : " + AppResources.ProblemeGeolocalisation, appli.Ecran);
                 appli.Repondre(false);
 
-                Appareil.Autorisations[typeof(Permissions.LocationWhenInUse)] = PermissionStatus.Denied;
+                appli.Faire("position 48.8320 2.3560");
                 appli.Toucher("[Rechercher autour]");
-                Assert.Contains(">> demande l'autorisation LocationWhenInUse", appli.Ecran);
-                Assert.DoesNotContain("!! ", appli.Ecran);
+                Assert.True(appli.Montre("lieu Optique Italie"));
             }
             finally
             {
                 Appareil.Position = null;
-                Appareil.Autorisations.Clear();
             }
         }
 

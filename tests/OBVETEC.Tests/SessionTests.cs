@@ -40,10 +40,11 @@ namespace OBVETEC.Tests
         public void UnQuartDHeureEnVeilleDeconnecte(int minutes, bool deconnecte)
         {
             var appli = Appli.Connectee();
-            var app = Plateforme.Application;
-            Plateforme.Boucle.Executer(app.SendSleep);
-            typeof(App).GetField("SleepTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, (DateTime?)DateTime.Now.AddMinutes(-minutes));
-            Plateforme.Boucle.Executer(app.SendResume);
+            appli.Faire("pause");
+            var sleepTime = typeof(App).GetField("SleepTime", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.NotNull(sleepTime.GetValue(Plateforme.Application));
+            sleepTime.SetValue(Plateforme.Application, (DateTime?)DateTime.Now.AddMinutes(-minutes));
+            appli.Faire("resume");
 
             Assert.Equal(deconnecte, UserHelper.loggedPersonne == null);
             Assert.Equal(deconnecte, appli.Faire("screen").Split('\n')[0].EndsWith("/login"));

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using OBVETEC.Tools;
 using SkiaSharp;
-using Xamarin.Essentials;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -67,20 +66,15 @@ namespace OBVETEC.Tests
                 data.SaveTo(flux);
             }
             var appli = Formulaire();
-            Appareil.Autorisations[typeof(Permissions.Camera)] = PermissionStatus.Denied;
-            try
-            {
-                appli.Toucher("image Icone_Appareil_Enable.png");
-                Assert.Contains("!! " + AppResources.TransmettreDocumentPagePermissionErreurTitre, appli.Ecran);
-                appli.Repondre(false);
-            }
-            finally
-            {
-                Appareil.Autorisations.Clear();
-            }
+            appli.Toucher("image Icone_Appareil_Enable.png");
+            Assert.Contains("android.permission.CAMERA", appli.Ecran);
+            appli.Repondre(false);
+            Assert.Contains("!! " + AppResources.TransmettreDocumentPagePermissionErreurTitre, appli.Ecran);
+            appli.Repondre(false);
 
             appli.Faire("photo " + photo);
             appli.Toucher("image Icone_Appareil_Enable.png");
+            appli.Repondre(true);
             string reduite = Directory.GetFiles(Path.Combine(Plateforme.DossierDonnees, "cache", "OBVETEC"), "photo_compressed_*.jpg")
                 .OrderBy(File.GetLastWriteTimeUtc).Last();
             using (var codec = SKCodec.Create(reduite))
