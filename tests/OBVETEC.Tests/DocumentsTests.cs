@@ -57,6 +57,9 @@ namespace OBVETEC.Tests
             appli.Toucher("‹Documents juridiques›");
             Assert.True(appli.Montre("Notice d'information santé"));
             Assert.True(appli.Montre("Règlement mutualiste RI+RM"));
+            appli.Toucher("‹icoSendEmail.png›", 2);
+            Assert.Contains("Notice d'information sante", ServeurDeTest.DernierPdfEnvoye());
+            appli.Repondre(false);
             appli.Toucher("‹ico_Pdf.png›");
             Assert.Contains("page web : file:///android_asset/pdfjs/web/viewer.html?file=", appli.Ecran);
 
@@ -64,7 +67,8 @@ namespace OBVETEC.Tests
             appli.Toucher("[Prévoyance]");
             appli.Toucher("[Mes décomptes]");
             Assert.Contains("documents", appli.Ecran.Split('\n')[0]);
-            Assert.True(appli.Montre("ligne 2 :"));
+            Assert.True(appli.Montre("ligne 1 : Document du " + System.DateTime.Today.AddDays(-15).ToString("dd/MM/yyyy")));
+            Assert.True(appli.Montre("ligne 2 : Document du " + System.DateTime.Today.AddDays(-45).ToString("dd/MM/yyyy")));
         }
     }
 }

@@ -46,10 +46,8 @@ namespace OBVETEC.Tests
                 appli.Choisir("liste :  | Avenue", "Avenue");
                 appli.Choisir("liste :  | Bis", "Bis");
                 appli.Toucher("[Ok]");
-                while (appli.Montre("\n!! "))
-                {
-                    appli.Repondre(false);
-                }
+                Assert.Contains("!! " + AppResources.RetourTitreMessageOkModifierCoordonnee + " : " + AppResources.RetourMessageOkModifierCoordonnee, appli.Ecran);
+                appli.Repondre(false);
                 Assert.StartsWith("== //informations_personnelles_item/informations_personnelles", appli.Ecran);
                 Assert.False(appli.Montre("01.40.00.00.11"));
 

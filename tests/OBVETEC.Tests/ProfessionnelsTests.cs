@@ -29,6 +29,12 @@ namespace OBVETEC.Tests
             Assert.Contains(">> appelle 0478000003", appli.Ecran);
             appli.Toucher("‹Se rendre›");
             Assert.Contains(">> itinéraire vers Dr Bernard Luc", appli.Ecran);
+
+            // Un code postal de Paris sans lieu propre : la recherche se fait autour de la ville.
+            appli.Choisir("liste : Sélectionner", "Pharmacie");
+            appli.Saisir("champ «Saisir un code postal»", "75011");
+            appli.Toucher("[]");
+            Assert.True(appli.Montre("ligne 1 : Pharmacie des Gobelins"));
         }
 
         [Fact]

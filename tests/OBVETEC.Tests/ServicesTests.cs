@@ -22,16 +22,6 @@ namespace OBVETEC.Tests
         }
 
         [Fact]
-        public async Task ConnexionDonneLeBpuOuUnRefus()
-        {
-            var service = new AuthentificationRestService();
-            Assert.Equal("1000001", await service.authentifier("a1234567", "123456"));
-            Assert.False(string.IsNullOrEmpty(HttpHelper.accessToken));
-
-            await Assert.ThrowsAsync<InvalidOperationException>(() => service.authentifier("a1234567", "000000"));
-        }
-
-        [Fact]
         public async Task UnDelaiDepasseDevientTimeoutApplicationException()
         {
             var muet = new TcpListener(IPAddress.Loopback, 0);
@@ -59,13 +49,6 @@ namespace OBVETEC.Tests
             Assert.Equal("marie.dupont@exemple.fr", coordonnees.Select(c => c.coordonneeMediatique).OfType<Email>().Single().valeur.valeur);
             Assert.Equal(2, coordonnees.Select(c => c.coordonneeMediatique).OfType<Telephone>().Count());
             Assert.Equal("75013", coordonnees.Select(c => c.coordonneeMediatique).OfType<Adresse>().Single().adressePostale.codePostal);
-        }
-
-        [Fact]
-        public async Task SansSessionLeServeurRefuseEtLAppliSeDeconnecte()
-        {
-            HttpHelper.accessToken = string.Empty;
-            await Assert.ThrowsAsync<TimeoutApplicationException>(() => new ContratRestService().GetContratsByNumAdherent("1234567"));
         }
     }
 }

@@ -87,14 +87,17 @@ namespace OBVETEC.Tests
                 appli.Toucher("image chevron.png", 1);
                 Assert.True(appli.Montre("bandeau 1/2"));
 
-                Assert.True(appli.Montre("ligne 3 : 09/") || appli.Montre("ligne 1 :"));
+                // Les trois derniers décomptes des données, payés il y a 5, 31 et 57 jours.
+                Assert.True(appli.Montre("ligne 1 : " + DateTime.Today.AddDays(-5).ToString("dd/MM/yyyy") + " : 7.50 €"));
+                Assert.True(appli.Montre("ligne 3 : " + DateTime.Today.AddDays(-57).ToString("dd/MM/yyyy") + " : 230.80 €"));
                 Assert.False(appli.Montre("ligne 4 :"));
                 Assert.False(appli.Montre("[Mon contrat]"));
                 Assert.True(appli.Montre("[Ma carte]"));
 
                 appli.Toucher("ligne 2 :");
                 Assert.Contains("remboursement_detail", appli.Ecran.Split('\n')[0]);
-                Assert.True(appli.Montre("F0013") || appli.Montre("13/"));
+                Assert.True(appli.Montre("Versement du " + DateTime.Today.AddDays(-31).ToString("dd/MM/yyyy")));
+                Assert.True(appli.Montre("33.30 €"));
 
                 appli.Faire("go accueil");
                 appli.Toucher("‹Voir plus");

@@ -84,6 +84,13 @@ namespace OBVETEC.Tests
                 Assert.Equal(1500, codec.Info.Height);
             }
             Assert.True(appli.Montre("image delete_pj.png"));
+            // L'aperçu (MyImage) rend les octets de l'image affichée.
+            var apercu = Plateforme.Arbre(Plateforme.PageCourante).OfType<OBVETEC.Control.MyImage>().Single();
+            using (var png = SKBitmap.Decode(apercu.GetBytes()))
+            {
+                Assert.Equal(2250, png.Width);
+                Assert.Equal(1500, png.Height);
+            }
             appli.Toucher("[Envoyer]");
             Assert.Contains("!! " + AppResources.TransmettreDocumentPageEnvoiSuccesTitre, appli.Ecran);
         }
