@@ -341,11 +341,10 @@ namespace Xamarin.Essentials
             TaskCompletionSource<PermissionStatus> reponse;
             lock (demandes)
             {
-                if (!demandes.TryGetValue(code, out reponse))
+                if (!demandes.Remove(code, out reponse))
                 {
                     return;
                 }
-                demandes.Remove(code);
             }
             reponse.SetResult(resultats.All(r => r == global::Android.Content.PM.Permission.Granted) ? PermissionStatus.Granted : PermissionStatus.Denied);
         }

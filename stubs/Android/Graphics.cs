@@ -88,7 +88,7 @@ namespace Android.Graphics
         public enum Direction { Cw }
 
         public void AddRoundRect(RectF rect, float rx, float ry, Direction dir)
-            => Sk.AddRoundRect(rect.Sk, rx, ry, dir == Direction.Cw ? SKPathDirection.Clockwise : SKPathDirection.CounterClockwise);
+            => Sk.AddRoundRect(rect.Sk, rx, ry, SKPathDirection.Clockwise);
     }
 
     public class Canvas

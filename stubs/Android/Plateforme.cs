@@ -150,16 +150,13 @@ namespace Xamarin.Forms.Platform.Android
             {
                 lock (accordees)
                 {
-                    foreach (string permission in permissions)
+                    if (reponse.Result)
                     {
-                        if (reponse.Result)
-                        {
-                            accordees.Add(permission);
-                        }
-                        else
-                        {
-                            accordees.Remove(permission);
-                        }
+                        accordees.UnionWith(permissions);
+                    }
+                    else
+                    {
+                        accordees.ExceptWith(permissions);
                     }
                 }
                 var resultats = permissions.Select(p => reponse.Result ? global::Android.Content.PM.Permission.Granted : global::Android.Content.PM.Permission.Denied).ToArray();

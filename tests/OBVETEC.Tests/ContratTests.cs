@@ -12,8 +12,6 @@ namespace OBVETEC.Tests
     /// <summary>Contrat et carte de tiers payant.</summary>
     public class ContratTests
     {
-        private static int CourrielsEnvoyes() => Directory.GetFiles(ServeurDeTest.Donnees.Outbox).Length;
-
         [Fact]
         public void ContratBeneficiairesGarantiesMutuelleEtActions()
         {
@@ -41,10 +39,10 @@ namespace OBVETEC.Tests
             appli.Toucher("[Lancer ameli.fr]");
             Assert.Contains(">> ouvre http://www.ameli.fr/", appli.Ecran);
 
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("[Recevoir ma carte TP]");
             Assert.Contains("envoyée sur marie.dupont@exemple.fr", appli.Ecran);
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
             appli.Repondre(false);
 
             appli.Toucher("[Télécharger vos attestations]");
@@ -95,9 +93,9 @@ namespace OBVETEC.Tests
             string ouvert = appli.Ecran.Split('\n').Single(l => l.StartsWith(">> ouvre le fichier ")).Substring(20);
             Assert.StartsWith("%PDF", File.ReadAllText(ouvert).Substring(0, 4));
 
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("[Voir Ma carte Tiers Payant]");
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
         }
     }
 }

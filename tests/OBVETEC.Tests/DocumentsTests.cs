@@ -7,8 +7,6 @@ namespace OBVETEC.Tests
     /// <summary>Documents du contrat, courriers de prévoyance, documents juridiques, lecteur PDF.</summary>
     public class DocumentsTests
     {
-        private static int CourrielsEnvoyes() => Directory.GetFiles(ServeurDeTest.Donnees.Outbox).Length;
-
         [Fact]
         public void DocumentsDuContratLectureSuivantEtEnvoi()
         {
@@ -30,10 +28,10 @@ namespace OBVETEC.Tests
             Assert.True(appli.Montre("AVIS D'ÉCHÉANCE - 2"));
             appli.Toucher("image chevron.png");
             Assert.True(appli.Montre("AVIS D'ÉCHÉANCE - 1"));
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("image icoSendEmail.png");
             Assert.Contains("Votre document a été envoyé", appli.Ecran);
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
         }
 
         [Fact]
@@ -42,10 +40,10 @@ namespace OBVETEC.Tests
             var appli = Appli.Connectee();
             appli.Faire("go contrat");
             appli.Toucher("[Télécharger vos attestations]");
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("‹icoSendEmail.png›", 2);
             Assert.Contains("Votre document a été envoyé", appli.Ecran);
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using OBVETEC.Tools;
@@ -9,8 +8,6 @@ namespace OBVETEC.Tests
     /// <summary>Remboursements santé et prévoyance, leurs détails, relevés mensuels.</summary>
     public class RemboursementsTests
     {
-        private static int CourrielsEnvoyes() => Directory.GetFiles(ServeurDeTest.Donnees.Outbox).Length;
-
         private static int Lignes(Appli appli) => Regex.Matches(appli.Ecran, @"\] ligne \d+ :").Count;
 
         [Fact]
@@ -55,9 +52,9 @@ namespace OBVETEC.Tests
             appli.Toucher("image chevron.png");
             Assert.True(appli.Montre("ligne 1 : Pharmacie"));
 
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("[Envoyer le courrier par mail]");
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
 
             // Un décompte GS : le relevé envoyé porte son montant.
             appli = Appli.Connectee("B7654321", "654321");
@@ -126,9 +123,9 @@ namespace OBVETEC.Tests
             Assert.Contains("page web : file:///android_asset/pdfjs/web/viewer.html?file=", appli.Ecran);
             appli.Toucher("image chevron.png");
             Assert.Contains("page web :", appli.Ecran);
-            int avant = CourrielsEnvoyes();
+            int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("icoSendEmail");
-            Assert.Equal(avant + 1, CourrielsEnvoyes());
+            Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
             appli.Repondre(false);
 
             appli.Toucher("zone touchable");

@@ -24,6 +24,8 @@ namespace OBVETEC.Tests
 
         public static void Assurer() => _ = instance.Value;
 
+        public static int CourrielsEnvoyes() => Directory.GetFiles(Donnees.Outbox).Length;
+
         /// <summary>Le texte du PDF joint au dernier courriel écrit dans l'outbox.</summary>
         public static string DernierPdfEnvoye()
         {
