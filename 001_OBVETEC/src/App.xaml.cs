@@ -29,7 +29,7 @@ namespace OBVETEC
             Xamarin.Forms.Application.Current.On<iOS>().SetEnableAccessibilityScalingForNamedFontSizes(false);
 
             MainPage = new AppShell();
-            Shell.Current.GoToAsync("login").Wait();
+            Shell.Current.GoToAsync("login");
         }
         #endregion
 

@@ -397,7 +397,7 @@ namespace Java.Lang
 {
     public static class Math
     {
-        public static float Max(float a, float b) => System.Math.Max(a, b);
+        public static float Min(float a, float b) => System.Math.Min(a, b);
     }
 
     public class Float

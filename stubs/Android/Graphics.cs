@@ -60,6 +60,9 @@ namespace Android.Graphics
             }
             return true;
         }
+
+        /// <summary>Libère les pixels ; le bitmap n'est plus utilisable ensuite.</summary>
+        public void Recycle() => Sk.Dispose();
     }
 
     public static class BitmapFactory

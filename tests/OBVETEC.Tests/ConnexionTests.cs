@@ -80,6 +80,20 @@ namespace OBVETEC.Tests
             appli.Toucher("‹Pour réinitialiser");
             appli.Repondre(true);
             Assert.Contains(">> navigateur https://www.mutuelle.example/mot-de-passe-oublie", appli.Ecran);
+
+            // Sans réseau, l'adresse de réinitialisation manque et l'application le dit.
+            string host = HttpHelper.host;
+            HttpHelper.host = "http://127.0.0.1:1/";
+            try
+            {
+                appli.Toucher("‹Mot de passe oublié ?›");
+                appli.Repondre(true);
+                Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : Service indisponible, veuillez réessayer plus tard.", appli.Ecran);
+            }
+            finally
+            {
+                HttpHelper.host = host;
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using OBVETEC.Pages;
+using OBVETEC.Tools;
 using SkiaSharp;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -58,6 +59,12 @@ namespace OBVETEC.Tests
             appli.Toucher("[Nous écrire]");
             Assert.StartsWith("== //nous_ecrire_item/nous_ecrire", appli.Ecran);
 
+            // Une session expirée pendant la lecture des bénéficiaires ramène à la connexion.
+            HttpHelper.accessToken = "expiree";
+            appli.Faire("go contrat");
+            Assert.EndsWith("/login", appli.Ecran.Split('\n')[0]);
+            appli.SeConnecter("A1234567", "123456");
+
             appli.Toucher("image icon_exit.png");
             appli.SeConnecter("B7654321", "654321");
             Assert.True(appli.Montre("[Mon contrat]"));
@@ -96,6 +103,21 @@ namespace OBVETEC.Tests
             int avant = ServeurDeTest.CourrielsEnvoyes();
             appli.Toucher("[Voir Ma carte Tiers Payant]");
             Assert.Equal(avant + 1, ServeurDeTest.CourrielsEnvoyes());
+            appli.Repondre(false);
+
+            // Une panne du serveur des cartes est dite, et non prise pour une absence de carte.
+            var cartes = ServeurDeTest.Donnees.Racine["cartesTP"];
+            ServeurDeTest.Donnees.Racine["cartesTP"] = "panne";
+            try
+            {
+                appli.Faire("go contrat");
+                appli.Toucher("[Voir Ma carte TP]");
+                Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : Service indisponible (500).", appli.Ecran);
+            }
+            finally
+            {
+                ServeurDeTest.Donnees.Racine["cartesTP"] = cartes;
+            }
         }
     }
 }

@@ -53,9 +53,10 @@ namespace OBVETEC.Tests
             appli.Faire("go contrat");
             appli.Toucher("[Télécharger vos attestations]");
             appli.Toucher("‹Documents juridiques›");
-            Assert.True(appli.Montre("Notice d'information santé"));
-            Assert.True(appli.Montre("Règlement mutualiste RI+RM"));
-            appli.Toucher("‹icoSendEmail.png›", 2);
+            // Sans règlement mutualiste ni guide, l'ordre du serveur est gardé.
+            Assert.True(appli.Montre("ligne 1 : Notice d'information santé"));
+            Assert.True(appli.Montre("ligne 3 : Règlement mutualiste RI+RM"));
+            appli.Toucher("‹icoSendEmail.png›");
             Assert.Contains("Notice d'information sante", ServeurDeTest.DernierPdfEnvoye());
             appli.Repondre(false);
             appli.Toucher("‹ico_Pdf.png›");

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -62,6 +63,47 @@ namespace OBVETEC.Tests
                 Assert.True(appli.Montre("| Ter  → Bis"));
                 appli.Toucher("‹Je suis marié(e)");
                 Assert.StartsWith("== //nous_ecrire_item/nous_ecrire", appli.Ecran);
+            }
+            finally
+            {
+                ServeurDeTest.Donnees.Racine["coordonnees"] = coordonnees;
+            }
+        }
+
+        [Fact]
+        public void UnEnregistrementEnPartieRefuseEtUneAdresseSansCodePostal()
+        {
+            var coordonnees = ServeurDeTest.Donnees.Racine["coordonnees"].DeepClone();
+            const string refus = "!! " + "Erreur inattendue ! : Une erreur est survenue lors de la modification.";
+            try
+            {
+                var appli = Appli.Connectee();
+                appli.Faire("go informations_personnelles");
+                appli.Toucher("[Informations personnelles]");
+                appli.Saisir("champ «» : 0612345678", "06 99 99 99 99");
+                appli.Saisir("champ «» : 75013", "7501");
+                appli.Toucher("[Ok]");
+                Assert.Contains(refus, appli.Ecran);
+                appli.Repondre(false);
+                // Le portable enregistré a vidé le cache : le fixe effacé ensuite est tout de même désactivé.
+                appli.Saisir("champ «» : 0140000011", "");
+                appli.Toucher("[Ok]");
+                Assert.Contains(refus, appli.Ecran);
+                Assert.DoesNotContain(ServeurDeTest.Donnees.Liste("coordonnees"), c => (string)c["refCoordonnee"]["bpu"] == "1000001"
+                    && (string)c["refCoordonnee"]["type"] == "FIXE_PERSONNEL" && (bool)c["active"]);
+                appli.Repondre(false);
+
+                // Sans adresse enregistrée, un type de voie choisi seul part sans code postal et est refusé.
+                var liste = ServeurDeTest.Donnees.Racine["coordonnees"].AsArray();
+                liste.Remove(liste.Single(c => (string)c["refCoordonnee"]["bpu"] == "2000001" && (string)c["refCoordonnee"]["type"] == "ADRESSE_PRINCIPALE"));
+                appli.Toucher("image icon_exit.png");
+                appli.SeConnecter("B7654321", "654321");
+                appli.Faire("go informations_personnelles");
+                appli.Toucher("[Informations personnelles]");
+                appli.Choisir("liste :  | Avenue", "Avenue");
+                appli.Toucher("[Ok]");
+                Assert.Contains(refus, appli.Ecran);
+                appli.Repondre(false);
             }
             finally
             {

@@ -35,6 +35,39 @@ namespace OBVETEC.Tests
             appli.Saisir("champ «Saisir un code postal»", "75011");
             appli.Toucher("[]");
             Assert.True(appli.Montre("ligne 1 : Pharmacie des Gobelins"));
+
+            // Un code postal que le géocodage ne place pas est signalé.
+            appli.Saisir("champ «Saisir un code postal»", "99999");
+            appli.Toucher("[]");
+            Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : " + AppResources.ProblemeGeolocalisation, appli.Ecran);
+            appli.Repondre(false);
+
+            // Une première recherche dont la session a expiré ramène à la connexion.
+            appli = Appli.Connectee();
+            appli.Faire("go professionnel_sante");
+            appli.Choisir("liste : Sélectionner", "Pharmacie");
+            appli.Saisir("champ «Saisir un code postal»", "75011");
+            HttpHelper.accessToken = "expiree";
+            appli.Toucher("[]");
+            appli.Repondre(true);
+            Assert.EndsWith("/login", appli.Ecran.Split('\n')[0]);
+        }
+
+        [Fact]
+        public void SansReseauLaListeDesSpecialitesLeDit()
+        {
+            var appli = Appli.Connectee();
+            string host = HttpHelper.host;
+            HttpHelper.host = "http://127.0.0.1:1/";
+            try
+            {
+                appli.Faire("go professionnel_sante");
+                Assert.Contains("!! " + AppResources.ErrorTitreMessageErreur + " : Service indisponible, veuillez réessayer plus tard.", appli.Ecran);
+            }
+            finally
+            {
+                HttpHelper.host = host;
+            }
         }
 
         [Fact]

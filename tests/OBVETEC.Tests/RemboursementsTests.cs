@@ -24,6 +24,21 @@ namespace OBVETEC.Tests
             Assert.True(appli.Montre("ligne 1 : 640.50 €"));
             appli.Toucher("[Santé]");
             Assert.Equal(14, Lignes(appli));
+
+            // Avec le seul filtre prévoyance, la page s'ouvre sur les versements.
+            var droits = ServeurDeTest.Donnees.MembrePar("numAdherent", "1234567")["permissions"].AsObject();
+            droits["remboursements.filtre.nature.sante"] = false;
+            try
+            {
+                appli = Appli.Connectee();
+                appli.Faire("go remboursement");
+                Assert.Equal(3, Lignes(appli));
+                Assert.True(appli.Montre("ligne 1 : 640.50 €"));
+            }
+            finally
+            {
+                droits["remboursements.filtre.nature.sante"] = true;
+            }
         }
 
         [Fact]

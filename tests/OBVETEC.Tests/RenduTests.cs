@@ -30,7 +30,7 @@ namespace OBVETEC.Tests
 
             var zone = Vue<FormsEditText>(page.FindByName<MyEditor>("Message"));
             Assert.Equal(15, zone.PaddingLeft);
-            Assert.Equal(global::Android.Text.InputTypes.TextFlagNoSuggestions, zone.InputType);
+            Assert.Equal(global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagNoSuggestions, zone.InputType);
             Assert.Equal(0, ((GradientDrawable)zone.Background).Color);
 
             appli.Faire("go professionnel_sante");

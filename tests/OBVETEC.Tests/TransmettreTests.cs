@@ -33,7 +33,10 @@ namespace OBVETEC.Tests
         public void UnFichierEnvoyeApparaitDansLeSuivi()
         {
             var appli = Formulaire();
-            appli.Faire("file " + Fichier("bulletin.pdf", 2000));
+            // Léa, couverte encore deux mois, peut recevoir un justificatif.
+            Assert.True(appli.Montre("liste : DUPONT Marie | DUPONT Paul | DUPONT Léa  → DUPONT Paul"));
+            // Une extension en capitales reste un PDF.
+            appli.Faire("file " + Fichier("bulletin.PDF", 2000));
             appli.Toucher("image ico_dossier.png");
             Assert.Contains("page web : file:///android_asset/pdfjs/web/viewer.html?file=", appli.Ecran);
             appli.Toucher("[Envoyer]");
@@ -80,16 +83,16 @@ namespace OBVETEC.Tests
             using (var codec = SKCodec.Create(reduite))
             {
                 Assert.Equal(SKEncodedImageFormat.Jpeg, codec.EncodedFormat);
-                Assert.Equal(2250, codec.Info.Width);
-                Assert.Equal(1500, codec.Info.Height);
+                Assert.Equal(1500, codec.Info.Width);
+                Assert.Equal(1000, codec.Info.Height);
             }
             Assert.True(appli.Montre("image delete_pj.png"));
             // L'aperçu (MyImage) rend les octets de l'image affichée.
             var apercu = Plateforme.Arbre(Plateforme.PageCourante).OfType<OBVETEC.Control.MyImage>().Single();
             using (var png = SKBitmap.Decode(apercu.GetBytes()))
             {
-                Assert.Equal(2250, png.Width);
-                Assert.Equal(1500, png.Height);
+                Assert.Equal(1500, png.Width);
+                Assert.Equal(1000, png.Height);
             }
             appli.Toucher("[Envoyer]");
             Assert.Contains("!! " + AppResources.TransmettreDocumentPageEnvoiSuccesTitre, appli.Ecran);

@@ -11,17 +11,14 @@ namespace OBVETEC.Pages
             BindableProperty.Create<ActivityIndicatorApp, bool>(
                 p => p.IsBusy, default(bool), propertyChanged: null);
 
-        bool isbusy;
-
         public bool IsBusy
         {
-            get { return isbusy; }
+            get { return (bool)GetValue(IsBusyProperty); }
             set
             {
-                isbusy = value;
-                // Notifies bindings whose source is this view; the XAML bindings here read IsBusy
-                // from the inherited BindingContext instead.
-                OnPropertyChanged(nameof(IsBusy));
+                // The bindable property notifies bindings whose source is this view; the XAML
+                // bindings here read IsBusy from the inherited BindingContext instead.
+                SetValue(IsBusyProperty, value);
             }
         }
 

@@ -285,9 +285,7 @@ namespace OBVETEC.Pages
             }
 
             // The pattern requires exactly one letter followed by seven digits, e.g. "A1234567".
-            // The range A-z also spans the few punctuation characters between 'Z' and 'a' in
-            // ASCII.
-            var pattern = "^([A-z][0-9][0-9][0-9][0-9][0-9][0-9][0-9])$";
+            var pattern = "^([A-Z][0-9][0-9][0-9][0-9][0-9][0-9][0-9])$";
             if (!Regex.IsMatch(login, pattern, RegexOptions.IgnoreCase))
             {
                 await DisplayAlert(AppResources.ErrorTitreMessageErreurConnexion, AppResources.AuthentificationAlertMessagePatternLoginConnection, AppResources.OK);
@@ -400,7 +398,16 @@ namespace OBVETEC.Pages
                                             AppResources.AuthentificationAlertMessageSurReinitMotDePasse,
                                              AppResources.Oui, AppResources.Non))
             {
-                string url = await DependencyService.Get<IAppMobileRestService>().consulterUrlResetMdp();
+                string url;
+                try
+                {
+                    url = await DependencyService.Get<IAppMobileRestService>().consulterUrlResetMdp();
+                }
+                catch (Exception ex)
+                {
+                    await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
+                    return;
+                }
 
                 await DisplayBrowser(url);
             }

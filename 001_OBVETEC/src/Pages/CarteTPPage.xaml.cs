@@ -126,20 +126,24 @@ namespace OBVETEC.Pages {
 		/// <summary>
 		/// Sort comparer that puts first a card whose details include the logged-in person (name
 		/// and first name compared case-insensitively), when it has at least as many details as the
-		/// other. Cards with null details go last. Returns 0 in every other case, so the order it
-		/// gives is partial.
+		/// other. Cards with null details go last. Returns 0 in every other case, two such cards
+		/// included, so the order it gives is partial.
 		/// </summary>
 		private static int CompareCarteTPOE(CarteTP x, CarteTP y) {
 			string nom = UserHelper.loggedPersonne.nom;
 			string prenom = UserHelper.loggedPersonne.prenom;
-			if (x.details == null) return 1;
+			if (x.details == null) return y.details == null ? 0 : 1;
 			if (y.details == null) return -1;
+			bool xPersonne = false, yPersonne = false;
 			foreach (DetailCarteTP d in x.details) {
-				if (d.beneficiaire.nom.ToLower().Equals(nom.ToLower()) && d.beneficiaire.prenom.ToLower().Equals(prenom.ToLower()) && x.details.Count >= y.details.Count) return -1;
+				if (d.beneficiaire.nom.ToLower().Equals(nom.ToLower()) && d.beneficiaire.prenom.ToLower().Equals(prenom.ToLower())) xPersonne = true;
 			}
 			foreach (DetailCarteTP d in y.details) {
-				if (d.beneficiaire.nom.ToLower().Equals(nom.ToLower()) && d.beneficiaire.prenom.ToLower().Equals(prenom.ToLower()) && y.details.Count > x.details.Count) return 1;
+				if (d.beneficiaire.nom.ToLower().Equals(nom.ToLower()) && d.beneficiaire.prenom.ToLower().Equals(prenom.ToLower())) yPersonne = true;
 			}
+			bool xDevant = xPersonne && x.details.Count >= y.details.Count, yDevant = yPersonne && y.details.Count >= x.details.Count;
+			if (xDevant && !yDevant) return -1;
+			if (yDevant && !xDevant) return 1;
 			return 0;
 		}
 
@@ -176,10 +180,14 @@ namespace OBVETEC.Pages {
 
 					CarteTP = listeCarteTP[0];
 					// Shows the first beneficiary. After the detail sort this is the "Adhérent"
-					// one when there is one.
-					Change_CarteTP(0);
+					// one when there is one. A card without details keeps none selected.
+					if (CarteTP.details != null && CarteTP.details.Count > 0)
+						Change_CarteTP(0);
 				}
-			} catch (Exception) {
+			} catch (Exception ex) {
+				// The failure is shown, rather than the "no card" state alone.
+				this.IsBusy = false;
+				await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
 			}
 			this.IsBusy = false;
 		}

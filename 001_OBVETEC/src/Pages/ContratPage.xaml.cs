@@ -325,6 +325,11 @@ namespace OBVETEC.Pages
             // The beneficiaries must be loaded before the guarantees, because the guarantees are
             // filtered by the person selected from this list.
             Dictionary<string, List<Personne>> PersonnesParTypeLienFamilial = await GetPersonneParLienFamilial();
+            // An empty dictionary means a timeout ended the session: there is nothing to show.
+            if (PersonnesParTypeLienFamilial.Count == 0)
+            {
+                return;
+            }
             ObservableCollection<Personne> listePersonne = GetObservableCollectionPersonne(PersonnesParTypeLienFamilial);
 
             Beneficiaires = listePersonne;
@@ -336,6 +341,9 @@ namespace OBVETEC.Pages
             }
 
             AlimenterListGarantiesBeneficiaireSelectionne();
+            // The lists were refilled in place, so the health tab chosen in OnAppearing is shown
+            // again.
+            AfficherGaranties(GarantiesSante);
             // GetContactMutuelle is async void and is not awaited. IsBusy is therefore cleared
             // before the contacts have arrived.
             GetContactMutuelle();
@@ -557,10 +565,13 @@ namespace OBVETEC.Pages
         {
             
             IAppMobileRestService service = DependencyService.Get<IAppMobileRestService>();
+            // Without a current contract there is no insurer to show.
+            if (UserHelper.Contrat == null)
+            {
+                return;
+            }
             try
             {
-                // UserHelper.Contrat is dereferenced here, so the call requires a current
-                // contract.
                 ContactMutuelle cm = await service.GetContactMutuelle(UserHelper.Contrat.numContrat, UserHelper.Contrat.numAdherent);
 
                 // A null response leaves the previously shown contacts unchanged.
@@ -594,7 +605,11 @@ namespace OBVETEC.Pages
                                     counter = 0;
                                 }
                             }
-                            coll.Add(temp);
+                            // A line whose word count is a multiple of five leaves no last chunk.
+                            if (counter > 0)
+                            {
+                                coll.Add(temp);
+                            }
                         } else
                         {
                             coll.Add(s);
@@ -640,10 +655,24 @@ namespace OBVETEC.Pages
             GarantiesPrevoyance.Clear();
             GarantiesSante.Clear();
 
+            // Missing contracts, guarantees or beneficiaries are skipped, as in
+            // GetPersonneParLienFamilial.
+            if (UserHelper.Contrats == null)
+            {
+                return;
+            }
             foreach (Contrat contratOE in UserHelper.Contrats)
             {
+                if (contratOE.garanties == null)
+                {
+                    continue;
+                }
                 foreach (Garantie garantieOE in contratOE.garanties)
                 {
+                    if (garantieOE.beneficiaires == null)
+                    {
+                        continue;
+                    }
                     foreach (Beneficiaire beneficiaireOE in garantieOE.beneficiaires)
                     {
                         if (SelectedAyantDroit.bpu.Equals(beneficiaireOE.bpuPersonne))
@@ -792,12 +821,14 @@ namespace OBVETEC.Pages
                     {
                         AnalyticsHelper.trackEvent("melrono-mon-contrat", "appel", "melrono-bouton-telephone | ecran-mon-contrat");
 
-                        // Exceptions from the dialer are swallowed, so a failed call shows nothing
-                        // to the user.
                         PhoneDialer.Open(NumeroAppelMutuelle);
                     }
-                    catch (Exception)
-                    {};
+                    catch (Exception ex)
+                    {
+                        // The dialer did not open: the app stays in the foreground.
+                        UserHelper.DisableLogOut = false;
+                        await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
+                    };
                 }
             }
         }
@@ -947,9 +978,9 @@ namespace OBVETEC.Pages
 							AnalyticsHelper.trackEvent("melrono-mon-contrat", "appel", "melrono-bouton-telephone | ecran-mon-contrat");
 							PhoneDialer.Open(this.NumeroAppelMutuelle);
 						}
-						catch (Exception)
+						catch (Exception ex)
 						{
-							// Other error has occurred.
+							await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
 						}
 				}
 			}

@@ -257,12 +257,16 @@ namespace OBVETEC.Pages
             // A new collection is bound before loading, so rows appear as they are added and any
             // previous type's rows disappear at once.
             ListDocuments = new ObservableCollection<Document>();
+            // A load started later binds its own list: this one then stops after its next await,
+            // adding no rows and leaving the busy and empty flags to the later load.
+            ObservableCollection<Document> liste = ListDocuments;
 
             IAvisEcheanceRestService serviceAvis = DependencyService.Get<IAvisEcheanceRestService>();
             List<DocumentGED> etiquettes;
             try
             {
                 etiquettes = await serviceAvis.GetAvisEcheance(UserHelper.numAdherent);
+                if (liste != ListDocuments) return;
 
                 // Avis d'échéance entries are the GED labels whose files carry no PIECE_APPELCOT
                 // piece; labels with a null file list are dropped here and also excluded from the
@@ -394,6 +398,7 @@ namespace OBVETEC.Pages
             try
             {
                 List<AttestationOE> attestations = await serviceAttestation.GetAttestations(UserHelper.numAdherent);
+                if (liste != ListDocuments) return;
 
                 IPersonneRestService servicePersonne = DependencyService.Get<IPersonneRestService>();
 
@@ -409,6 +414,7 @@ namespace OBVETEC.Pages
                             foreach (string personne in o.personnes)
                             {
                                 OBVETEC.Entites.Personne.Personne personneAttestation = await servicePersonne.consulterPersonne(personne);
+                                if (liste != ListDocuments) return;
                                 if (personneAttestation != null)
                                 {
                                     Document document = new Document
@@ -472,11 +478,13 @@ namespace OBVETEC.Pages
             IsBusy = true;
 
             ListDocuments = new ObservableCollection<Document>();
+            ObservableCollection<Document> liste = ListDocuments;
 
             ISinistreRestService service = DependencyService.Get<ISinistreRestService>();
             try
             {
                 List<DocumentGED> decomptes = await service.GetDecomptesPrevoyance(UserHelper.numAdherent);
+                if (liste != ListDocuments) return;
                 if (decomptes != null && decomptes.Count != 0)
                 {
                     foreach (DocumentGED o in decomptes)
@@ -533,11 +541,13 @@ namespace OBVETEC.Pages
             IsBusy = true;
 
             ListDocuments = new ObservableCollection<Document>();
+            ObservableCollection<Document> liste = ListDocuments;
 
             IDocumentJuridiqueRestService service = DependencyService.Get<IDocumentJuridiqueRestService>();
             try
             {
                 List<DocumentJuridiqueDisponible> documentsJuridiques = await service.GetDocumentsJuridiquesDisponibles(UserHelper.numAdherent);
+                if (liste != ListDocuments) return;
 
                 List<Document> documentsListe = new List<Document>();
 
@@ -568,14 +578,14 @@ namespace OBVETEC.Pages
                     }
 
                     // Puts RM documents first and LIVRET_JURIDIQUE documents before the remaining
-                    // ones; the comparer is not symmetric between two non-RM documents, so their
-                    // final order depends on the sort's comparisons.
+                    // ones; two documents of the same rank compare equal.
                     documentsListe.Sort(delegate (Document x, Document y)
                     {
-                        if (!AppResources.DocumentJuridique_RM.Equals(x.TypeDocumentJuridique) && AppResources.DocumentJuridique_RM.Equals(y.TypeDocumentJuridique)) return 1;
-                        else if (AppResources.DocumentJuridique_RM.Equals(x.TypeDocumentJuridique)) return -1;
-                        else if (!AppResources.DocumentJuridique_LIVRET_JURIDIQUE.Equals(x.TypeDocumentJuridique)) return 1;
-                        else return -1;
+                        bool xRM = AppResources.DocumentJuridique_RM.Equals(x.TypeDocumentJuridique), yRM = AppResources.DocumentJuridique_RM.Equals(y.TypeDocumentJuridique);
+                        bool xLivret = AppResources.DocumentJuridique_LIVRET_JURIDIQUE.Equals(x.TypeDocumentJuridique), yLivret = AppResources.DocumentJuridique_LIVRET_JURIDIQUE.Equals(y.TypeDocumentJuridique);
+                        if (xRM != yRM) return xRM ? -1 : 1;
+                        else if (xLivret != yLivret) return xLivret ? -1 : 1;
+                        else return 0;
                     });
 
                     // Rows are copied only after sorting, so the bound collection receives them in

@@ -124,7 +124,7 @@ namespace OBVETEC.Pages
         /// <summary>
         /// async void: exceptions other than TimeoutApplicationException are not caught here and
         /// escape to the caller's synchronization context. Navigating quickly starts overlapping
-        /// loads, and the last one to finish sets the viewer.
+        /// loads, and only the last one requested sets the viewer.
         /// </summary>
         public async void LoadPDFAsync(Document document)
         {
@@ -134,6 +134,10 @@ namespace OBVETEC.Pages
             if (document.Libelle != null)
             {
                 TitreDocument = document.Libelle.ToUpperInvariant();
+            }
+            else
+            {
+                TitreDocument = string.Empty;
             }
 
             string pdf = null;
@@ -182,6 +186,11 @@ namespace OBVETEC.Pages
                 }
             }
 
+            // A later request has replaced this document: its own load sets the viewer.
+            if (this.document != document)
+            {
+                return;
+            }
             // A null result leaves the previously shown PDF in place instead of blanking the
             // viewer.
             if (pdf != null)

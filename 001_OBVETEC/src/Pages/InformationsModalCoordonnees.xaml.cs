@@ -175,10 +175,11 @@ namespace OBVETEC.Pages
                 UserHelper.LogOut();
                 return;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Rien à faire car cela a générée soit une erreur de connexion, donc l'utilisateur le verra lorsqu'il va vouloir
-                // charger une page, soit une erreur interne qu'il pourra reporter à notre service technique s'il le souhaite
+                // Erreur de connexion ou erreur interne : l'utilisateur en est averti, les listes
+                // restent vides.
+                await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
                 return;
             }
 
@@ -240,11 +241,12 @@ namespace OBVETEC.Pages
         /// <returns>L'index du BTQ</returns>
         private int FindBtqIndex(string BTQ)
         {
-            // This returns 0, the blank entry, when the value is null or not among the keys.
+            // The stored value is a reference or, once saved from the picker, its label. This
+            // returns 0, the blank entry, when the value is null or among neither.
             IEnumerable<string> keys = this.BTQs.Keys;
             for (int i = 0; i < keys.Count(); i++)
             {
-                if (keys.ElementAt(i).Equals(BTQ))
+                if (keys.ElementAt(i).Equals(BTQ) || this.BTQs.Values.ElementAt(i).Equals(BTQ))
                 {
                     return i;
                 }
@@ -262,7 +264,7 @@ namespace OBVETEC.Pages
             IEnumerable<string> keys = this.TypesVoie.Keys;
             for (int i = 0; i < keys.Count(); i++)
             {
-                if (keys.ElementAt(i).Equals(TypeVoie))
+                if (keys.ElementAt(i).Equals(TypeVoie) || this.TypesVoie.Values.ElementAt(i).Equals(TypeVoie))
                 {
                     return i;
                 }
@@ -313,6 +315,11 @@ namespace OBVETEC.Pages
             {
                 // Dans ce cas on veut supprimer la coordonnée
                 Coordonnee coordSupprimee = null;
+                // A save drops the cached coordinates, so they are reloaded first.
+                if (!await UserHelper.chargerInformationsPersonnelles(UserHelper.loggedPersonne.bpu))
+                {
+                    return;
+                }
                 // The last active landline found is the one deactivated.
                 foreach (Coordonnee userCoord in UserHelper.loggedPersonneCoordonnee)
                 {
@@ -322,11 +329,15 @@ namespace OBVETEC.Pages
                     }
                 }
 
-                (coordSupprimee.coordonneeMediatique as Telephone).numero.numero = "";
-                // The existing record is sent back inactive with an empty number, rather than
-                // being removed.
-                coordSupprimee.active = false;
-                coordonnees.Add(coordSupprimee);
+                // None is left when an earlier, partly failed, save already deactivated it.
+                if (coordSupprimee != null)
+                {
+                    (coordSupprimee.coordonneeMediatique as Telephone).numero.numero = "";
+                    // The existing record is sent back inactive with an empty number, rather than
+                    // being removed.
+                    coordSupprimee.active = false;
+                    coordonnees.Add(coordSupprimee);
+                }
             }
 
             if (!string.IsNullOrWhiteSpace(NumPortable) && !NumPortable.Equals(NumPortableBackup))
@@ -371,6 +382,11 @@ namespace OBVETEC.Pages
                         if (coordonnee.refCoordonnee.type == "ADRESSE_PRINCIPALE")
                         {
                             saved.Add(await service.SaveAdressePostale(coordonnee));
+                            // A refused address comes back null and counts as a failure.
+                            if (saved[saved.Count - 1] == null)
+                            {
+                                res = false;
+                            }
                         }
                         else
                         {
@@ -495,17 +511,17 @@ namespace OBVETEC.Pages
             adresse.codePays = "FR";
             adresse.adressePostale = new AdressePostale();
             // Spaces are stripped from the postal code, so "75 001" becomes "75001".
-            adresse.adressePostale.codePostal = this.AdresseCodePostal.Replace(" ", "");
-            adresse.adressePostale.libelleAcheminement = this.AdresseVille.Trim();
+            adresse.adressePostale.codePostal = (this.AdresseCodePostal ?? "").Replace(" ", "");
+            adresse.adressePostale.libelleAcheminement = (this.AdresseVille ?? "").Trim();
 
             int numeroVoie;
             // The parse result is ignored, so text that is not a whole number, such as "12b" or an
             // empty field, yields 0.
-            int.TryParse(AdresseNumero.Trim(), out numeroVoie);
+            int.TryParse((AdresseNumero ?? "").Trim(), out numeroVoie);
 
             adresse.adressePostale.numVoie = numeroVoie;
 
-            adresse.adressePostale.nomVoie = this.AdresseVoie.Trim();
+            adresse.adressePostale.nomVoie = (this.AdresseVoie ?? "").Trim();
 
             if (this.TypeVoiePicker.SelectedItem != null)
             {

@@ -35,13 +35,20 @@ namespace OBVETEC.Pages
         }
 
         /// <summary>
-        /// An empty or relative address from the service makes the Uri constructor throw inside
-        /// async void, which is not caught here.
+        /// A failing service, or an empty or relative address that the Uri constructor refuses,
+        /// is reported to the member.
         /// </summary>
         public async void Tap_RedirectMelrono(Object sender, EventArgs e)
         {
-            await Browser.OpenAsync(
-                new Uri(await DependencyService.Get<IAppMobileRestService>().consulterUrlResetMdp()));
+            try
+            {
+                await Browser.OpenAsync(
+                    new Uri(await DependencyService.Get<IAppMobileRestService>().consulterUrlResetMdp()));
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
+            }
         }
     }
 }

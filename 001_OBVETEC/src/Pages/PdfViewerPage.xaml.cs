@@ -111,6 +111,11 @@ namespace OBVETEC.Pages
                     IsBusy = false;
                     return;
                 }
+                // A later chevron tap has moved on: its own download sets the viewer.
+                if (numeroLigneReleve != nouveauNumeroLigneReleve)
+                {
+                    return;
+                }
                 // A null result leaves the previously shown PDF in place.
                 if (pdf != null)
                 {
@@ -154,6 +159,11 @@ namespace OBVETEC.Pages
         public async void Click_SendMail(Object sender, EventArgs e)
         {
             AnalyticsHelper.trackEvent("melrono-mes-releves-mensuel", "envoi", "melrono-picto-email | ecran-mes-releves-mensuels");
+            // With no statement shown there is nothing to send.
+            if (ReleveMensuel == null)
+            {
+                return;
+            }
             IsBusy = true;
             
             await UserHelper.chargerInformationsPersonnelles(UserHelper.loggedPersonne.bpu);

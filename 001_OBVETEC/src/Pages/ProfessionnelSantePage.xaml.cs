@@ -89,6 +89,12 @@ namespace OBVETEC.Pages
                 UserHelper.LogOut();
                 return;
             }
+            catch (Exception ex)
+            {
+                // The picker keeps no specialty, so the searches stay unavailable.
+                await DisplayAlert(AppResources.ErrorTitreMessageErreur, ex.Message, AppResources.OK);
+                return;
+            }
 
             foreach (CodeProfessionnelSante codePS in codesProfessionnelSantePS)
             {
@@ -121,8 +127,8 @@ namespace OBVETEC.Pages
 
         /// <summary>
         /// Callers read IsLabelDisplay after this returns: it stays false on success and is set
-        /// back to true on any failure other than a timeout, which is how the error message gets
-        /// shown.
+        /// back to true on any failure, which is how the error message gets shown and the map is
+        /// not built.
         /// </summary>
         private async Task LoadListData(double latitude, double longitude)
         {
@@ -139,14 +145,15 @@ namespace OBVETEC.Pages
                     List<ProSantePageItem> listData = new List<ProSantePageItem>();
                     try
                     {
-                        // A timeout logs out and returns with IsLabelDisplay still false, so
-                        // callers go on to build the map from the previous ItemsSource.
+                        // A timeout logs out and sets IsLabelDisplay, so callers stop before
+                        // building the map.
                         listData = await restService.recupererProfessionnelsSanteAsync(UserHelper.numAdherent, false, latitude, longitude, codesProSante, null,
                             Praticien_Conventionne_Almerys, Praticien_Reseaudesoins_Itelis, Praticien_Reseaudesoins_Santeclair);
                     }
                     catch (TimeoutApplicationException)
                     {
                         UserHelper.LogOut();
+                        IsLabelDisplay = true;
                         return;
                     }
 
@@ -196,7 +203,7 @@ namespace OBVETEC.Pages
         /// </summary>
         public async void Click_Localisation(object sender, EventArgs e)
         {
-            if (pickerTypeProfessionnel.SelectedIndex != 0)
+            if (pickerTypeProfessionnel.SelectedIndex > 0)
             {
                 ICheckPermission permissionService = DependencyService.Get<ICheckPermission>(DependencyFetchTarget.GlobalInstance);
 
@@ -356,7 +363,7 @@ namespace OBVETEC.Pages
         /// </summary>
         public async void Click_Postal(object sender, EventArgs e)
         {
-            if (pickerTypeProfessionnel.SelectedIndex != 0)
+            if (pickerTypeProfessionnel.SelectedIndex > 0)
             {
                 ICheckPermission permissionService = DependencyService.Get<ICheckPermission>(DependencyFetchTarget.GlobalInstance);
 
@@ -409,10 +416,21 @@ namespace OBVETEC.Pages
                     endroit = endroit + " France";
 
                     IProfessionnelSanteRestService professionnelSanteRestService = DependencyService.Get<IProfessionnelSanteRestService>(DependencyFetchTarget.GlobalInstance);
-                    Position position = await professionnelSanteRestService.getPositionFromAdress(endroit);
+                    Position position;
+                    try
+                    {
+                        position = await professionnelSanteRestService.getPositionFromAdress(endroit);
+                    }
+                    catch (Exception)
+                    {
+                        // The postal code could not be placed, as when the device position fails.
+                        IsBusy = false;
+                        await DisplayAlert(AppResources.ErrorTitreMessageErreur, AppResources.ProblemeGeolocalisation, AppResources.OK);
+                        return;
+                    }
 
-                    // Always true, so the list and the map are built for whatever position the
-                    // service returned.
+                    // Always true once the service has placed the postal code, so the list and
+                    // the map are built for that position.
                     bool positionSetted = true;
 
                     if (positionSetted)
@@ -523,7 +541,7 @@ namespace OBVETEC.Pages
             ListButtonImage = "pro_sante_liste.png";
 
             OnPropertyChanged("IsMapSelected");
-            OnPropertyChanged("IsListeSelected");
+            OnPropertyChanged("IsListSelected");
             OnPropertyChanged("MapButtonImage");
             OnPropertyChanged("ListButtonImage");
         }

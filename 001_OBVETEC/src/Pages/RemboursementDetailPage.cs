@@ -148,6 +148,12 @@ namespace OBVETEC.Pages
 				return;
 			}
 
+			// A later chevron tap has moved on: its own fetch shows its statement.
+			if (this.NumeroLigneRemboursement != nouveauNumeroLigneRemboursement)
+			{
+				return;
+			}
+
 			// An empty result keeps the previous statement and acts.
 			if (list.Count != 0)
 			{

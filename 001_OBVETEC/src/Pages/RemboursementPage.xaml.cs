@@ -86,6 +86,10 @@ namespace OBVETEC.Pages
 
         int lastElementNumber;
 
+        // Set while a page of statements is being fetched, so the last row appearing again does
+        // not fetch the same window twice.
+        bool chargementEnCours;
+
 
         public RemboursementPage()
         {
@@ -99,7 +103,7 @@ namespace OBVETEC.Pages
             if( Remboursements_Filtre_Nature_Sante )
                 ModeSante = true;
             else if( Remboursements_Filtre_Nature_Prevoyance )
-                ModePrevoyance = true;
+                ActiverModePrevoyance( null, null );
 
             InitializeComponent();
 
@@ -249,6 +253,9 @@ namespace OBVETEC.Pages
 
         private async void loadData()
         {
+            if( chargementEnCours )
+                return;
+            chargementEnCours = true;
             try
             {
                 IDecompteRestService service = DependencyService.Get<IDecompteRestService>();
@@ -280,6 +287,10 @@ namespace OBVETEC.Pages
             catch( Exception exc )
             {
                 await DisplayAlert( AppResources.ErrorTitreMessageErreur, exc.Message, AppResources.OK );
+            }
+            finally
+            {
+                chargementEnCours = false;
             }
         }
 

@@ -45,7 +45,7 @@ namespace OBVETEC.Pages
         {
             get
             {
-                if(Decaissements == null)
+                if(Decaissements == null || Decaissements.Count == 0)
                 {
                     return false;
                 }

@@ -401,11 +401,11 @@ namespace OBVETEC.Pages
             await UserHelper.chargerInformationsPersonnelles(UserHelper.loggedPersonne.bpu);
             string email = UserHelper.mailLoggedPersonne;
 
-            // Without an address the request is never made. IsBusy stays true on this path.
+            // Without an address the request is never made.
             if(email == null || email.Length == 0)
             { 
-                         
-                await DisplayAlert("Erreur", "", AppResources.OK);
+                IsBusy = false;
+                await DisplayAlert("Erreur", "Une erreur s'est produite, veuillez réessayer ultérieurement.", AppResources.OK);
                 return;
             }
             

@@ -82,6 +82,7 @@ namespace OBVETEC.Pages
             {
                 ListViewItems.Clear();
                 OnPropertyChanged(nameof(ListViewItems));
+                OnPropertyChanged(nameof(ListViewEmpty));
             }
         }
 
@@ -161,8 +162,8 @@ namespace OBVETEC.Pages
         public ObservableCollection<DemandeIcones> ListViewItems { get; set; }
 
         /// <summary>
-        /// Raised by loadData only after a successful load; clearing the list on disappearing does
-        /// not notify this property.
+        /// Raised by loadData after a successful load, and when the list is emptied on
+        /// disappearing.
         /// </summary>
         public bool ListViewEmpty { get { return ListViewItems.Count == 0; } }
 

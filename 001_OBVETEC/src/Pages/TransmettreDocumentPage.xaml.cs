@@ -269,11 +269,10 @@ namespace OBVETEC.Pages
 
                                 if (b.dtFinValid != null)
                                 {
-                                    // The end date is compared with a point six months ahead. A
-                                    // beneficiary is skipped when their validity ends before then:
-                                    // with an end date three months from today, now + 6 months is
-                                    // later than dtEnd, so they are left out.
-                                    DateTime now = DateTime.Now.AddMonths(6);
+                                    // The end date is compared with a point six months back. A
+                                    // beneficiary is skipped when their validity ended before then,
+                                    // so one still covered, or covered until recently, is kept.
+                                    DateTime now = DateTime.Now.AddMonths(-6);
                                     DateTime? dtEnd = DateHelper.createDateTime(DateHelper.getDateFormat(b.dtFinValid));
                                     if (now > dtEnd)
                                     {
@@ -331,7 +330,7 @@ namespace OBVETEC.Pages
             // exists. The member comes first by the key ordering above.
             if (Beneficiaires.Count != 0)
             {
-                pickerDomaines.SelectedIndex = 0;
+                pickerAyantDroit.SelectedIndex = 0;
                 pickerAyantDroit.SelectedItem = Beneficiaires[0];
             }
 
@@ -611,7 +610,7 @@ namespace OBVETEC.Pages
             try
             {
                 // Automatic logout is held off while the system picker is open. It is restored
-                // right after the picker returns, before any check.
+                // right after the picker returns, before any check, or when the picker throws.
                 OBVETEC.Tools.UserHelper.DisableLogOut = true;
 
                 var fileTypes = new FilePickerFileType(
@@ -640,9 +639,9 @@ namespace OBVETEC.Pages
                 var stream = await result.OpenReadAsync();
                 if (stream != null)
                 {
-                    // A file is treated as PDF when its name ends with lowercase "pdf". Every
+                    // A file is treated as PDF when its name ends with "pdf", in any case. Every
                     // other accepted file goes down the image path.
-                    if (result.FileName.EndsWith("pdf"))
+                    if (result.FileName.EndsWith("pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         string pdfBase64 = null; ;
                         using (var ms = new MemoryStream())
@@ -650,6 +649,7 @@ namespace OBVETEC.Pages
                             // The whole PDF is copied into memory to feed the viewer as base64.
                             // This is a second read of the file, apart from the upload.
                             stream.CopyTo(ms);
+                            stream.Dispose();
                             pdfBase64 = System.Convert.ToBase64String(ms.ToArray());
                         }
                         if (pdfBase64 != null)
@@ -670,8 +670,8 @@ namespace OBVETEC.Pages
                     IsPjSelected = true;
                     // The image and PDF flags are always opposite here, and they decide both the
                     // preview shown and the extension and content type used on upload.
-                    IsPjSelectedImage = !result.FileName.EndsWith("pdf");
-                    IsPjSelectedPDF = result.FileName.EndsWith("pdf");
+                    IsPjSelectedImage = !result.FileName.EndsWith("pdf", StringComparison.OrdinalIgnoreCase);
+                    IsPjSelectedPDF = result.FileName.EndsWith("pdf", StringComparison.OrdinalIgnoreCase);
                     IsPjSelectable = false;
                     SelectWherePicture1 = false;
 
@@ -679,11 +679,16 @@ namespace OBVETEC.Pages
             }
             catch (Exception exception)
             {
-                // Only permission failures are shown to the user. Any other exception is swallowed
-                // and the attachment state is left unchanged.
+                OBVETEC.Tools.UserHelper.DisableLogOut = false;
+                // Permission failures get their own message; any other exception is shown as it
+                // is. The attachment state is left unchanged.
                 if (exception is PermissionException)
                 {
                     await this.DisplayAlert(AppResources.TransmettreDocumentPagePermissionErreurTitre, AppResources.TransmettreDocumentPagePermissionErreurLibelle, AppResources.OK);
+                }
+                else
+                {
+                    await this.DisplayAlert(AppResources.ErrorTitreMessageErreur, exception.Message, AppResources.OK);
                 }
             }
             

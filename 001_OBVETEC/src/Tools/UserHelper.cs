@@ -121,8 +121,16 @@ namespace OBVETEC.Tools
                 }
                 foreach (Contrat Contrat in Contrats)
                 {
+                    if (Contrat.garanties == null)
+                    {
+                        continue;
+                    }
                     foreach (Garantie G in Contrat.garanties)
                     {
+                        if (G.beneficiaires == null)
+                        {
+                            continue;
+                        }
                         foreach (Beneficiaire B in G.beneficiaires)
                         {
                             if ("SUSPENDU".Equals(B.statut))
@@ -220,10 +228,11 @@ namespace OBVETEC.Tools
                 }
 
                 IInfoService info = DependencyService.Get<IInfoService>();
-                // Only the first character of each version is compared as the major number, e.g.
-                // server "3.1.0" gives 3. A non-digit first character makes Convert throw.
-                int iVersionActuelle = Convert.ToInt32(versionActuelle.Trim().Substring(0, 1));
-                int iVersionFront = Convert.ToInt32(info.AppVersionSimpleName.Trim().Substring(0, 1));
+                // The part before the first dot of each version is compared as the major number,
+                // e.g. server "3.1.0" gives 3 and "10.0" gives 10. A non-digit major makes Convert
+                // throw.
+                int iVersionActuelle = Convert.ToInt32(versionActuelle.Trim().Split('.')[0]);
+                int iVersionFront = Convert.ToInt32(info.AppVersionSimpleName.Trim().Split('.')[0]);
                 // Rejects the app only when its version is not a prefix of the server's and its
                 // major is not higher. For example app "2.4" against server "3.0" is rejected,
                 // while app "4.0" against server "3.0" passes.
@@ -345,11 +354,21 @@ namespace OBVETEC.Tools
             IAppMobileRestService santeClairService = DependencyService.Get<IAppMobileRestService>();
             try
             {
-                tokenSanteClair = await santeClairService.GetTokenSanteClair(login, password);
+                string token = await santeClairService.GetTokenSanteClair(login, password);
+                // A reply that comes after the session was erased, or replaced by another
+                // member's, is dropped.
+                if (login.Substring(1).Equals(NumAdherent))
+                {
+                    tokenSanteClair = token;
+                }
             }
             catch (TimeoutApplicationException)
             {
                 LogOut();
+            }
+            catch (Exception)
+            {
+                // Any other failure leaves the member without the partner network token.
             }
         }
 

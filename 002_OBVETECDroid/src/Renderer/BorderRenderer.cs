@@ -70,13 +70,13 @@ namespace OBVETEC.Droid.Renderer
                 // A GradientDrawable stroke has one width for all sides, so the thickest side is
                 // used everywhere.
                 borderDrawable.SetStroke((int)context.ToPixels(borderWidth.ThickestSide()), border.Stroke.ToAndroid());
-                borderDrawable.SetCornerRadius((float)border.CornerRadius);
+                borderDrawable.SetCornerRadius(context.ToPixels(border.CornerRadius));
 
             }
 
             GradientDrawable backgroundDrawable = new GradientDrawable();
             backgroundDrawable.SetColor(border.BackgroundColor.ToAndroid());
-            backgroundDrawable.SetCornerRadius((float)border.CornerRadius);
+            backgroundDrawable.SetCornerRadius(context.ToPixels(border.CornerRadius));
 
             if (borderDrawable != null)
             {
@@ -116,9 +116,9 @@ namespace OBVETEC.Droid.Renderer
         {
             var path = new Path();
 
-            // The clip radius is CornerRadius minus the thickest padding side in pixels.
-            // CornerRadius itself is not converted from dp here, unlike the padding.
-            var cornerRadius = (float)br.Element.CornerRadius - br.Context.ToPixels(ThickestSide(br.Element.Padding));
+            // The clip radius is CornerRadius minus the thickest padding side, both converted
+            // from dp to pixels.
+            var cornerRadius = br.Context.ToPixels(br.Element.CornerRadius) - br.Context.ToPixels(ThickestSide(br.Element.Padding));
 
             var width = br.Width;
             var height = br.Height;

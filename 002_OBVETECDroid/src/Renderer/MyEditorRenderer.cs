@@ -26,7 +26,7 @@ namespace OBVETEC.Droid.Renderer
                 GradientDrawable gd = new GradientDrawable();
                 gd.SetColor(Android.Graphics.Color.Transparent);
                 Control.SetBackground(gd);
-                Control.SetRawInputType(Android.Text.InputTypes.TextFlagNoSuggestions);
+                Control.SetRawInputType(Control.InputType | Android.Text.InputTypes.TextFlagNoSuggestions);
                 var element = Element as MyEditor;
                 // LeftPadding is used as a raw pixel value, not converted from dp.
                 Control.SetPadding(element.LeftPadding, Control.PaddingTop, Control.PaddingRight, Control.PaddingBottom);

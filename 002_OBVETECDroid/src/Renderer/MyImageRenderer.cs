@@ -31,6 +31,7 @@ namespace OBVETEC.Droid.Renderer
                     using (MemoryStream stream = new MemoryStream())
                     {
                         bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
+                        bitmap.Recycle();
                         return stream.ToArray();
                     }
                 };

@@ -37,9 +37,9 @@ namespace OBVETEC.Droid.Renderer
             this._gradientBackground.SetStroke(4, view.CurvedBackgroundColor.ToAndroid());
 
            
-            // The corner radius is converted from dp, while padding is applied as raw pixels.
+            // The corner radius and the padding are both converted from dp.
             this._gradientBackground.SetCornerRadius(DpToPixels(this.Context, Convert.ToSingle(view.CurvedCornerRadius)));
-            Control.SetPadding((int)view.Padding.Left, (int)view.Padding.Top, (int)view.Padding.Right, (int)view.Padding.Bottom);
+            Control.SetPadding((int)DpToPixels(this.Context, (float)view.Padding.Left), (int)DpToPixels(this.Context, (float)view.Padding.Top), (int)DpToPixels(this.Context, (float)view.Padding.Right), (int)DpToPixels(this.Context, (float)view.Padding.Bottom));
 
             Control.SetBackground(_gradientBackground);
         }

@@ -109,19 +109,25 @@ namespace OBVETEC.Droid.ViewServices
             // Largueur et Hauteur de resise
             float rApport = height / h;
             float rTaille = width / w;
-            // Max of the two ratios makes the smaller side fit the bound, so the other side can
-            // exceed it. A 3000x2000 photo gives ratios 0.5 and 0.75, so the result is 2250x1500.
-            // Smaller images are scaled up the same way.
-            float rFinal = Java.Lang.Math.Max(rApport, rTaille);
+            // Min of the two ratios makes the larger side fit the bound, and a ratio above 1 is
+            // not used, so smaller images keep their size. A 3000x2000 photo gives ratios 0.75
+            // and 0.5, so the result is 1500x1000.
+            float rFinal = Java.Lang.Math.Min(1, Java.Lang.Math.Min(rApport, rTaille));
 
             finalWidth = (new Java.Lang.Float(w * rFinal)).IntValue();
             finalHeight = (new Java.Lang.Float(h * rFinal)).IntValue();
 
             Bitmap newbitmapeResized = Bitmap.CreateScaledBitmap(bitmapeOrigine, (int)finalWidth, (int)finalHeight, false);
+            // Android hands back the original itself when the size is unchanged.
+            if (newbitmapeResized != bitmapeOrigine)
+            {
+                bitmapeOrigine.Recycle();
+            }
             using (MemoryStream ms = new MemoryStream())
             {
                 // JPEG quality 75 out of 100.
                 newbitmapeResized.Compress(Bitmap.CompressFormat.Jpeg, 75, ms);
+                newbitmapeResized.Recycle();
                 return ms.ToArray();
             }
         }

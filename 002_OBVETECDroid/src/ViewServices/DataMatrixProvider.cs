@@ -27,6 +27,7 @@ namespace OBVETEC.Droid.ViewServices
             var bitmap = writer.Write(text);
             var stream = new MemoryStream();
             bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, stream);
+            bitmap.Recycle();
             stream.Position = 0;
             return stream;
         }

@@ -217,7 +217,12 @@ namespace OBVETEC.Services.Impl
                 webRequest.Headers.Add("typeApplication", "APP");
                 webRequest.Headers.Add("mutuelleGestion", "OBVETEC");
 
-                XDocument xdoc = XDocument.Load(webRequest.GetResponse().GetResponseStream());
+                XDocument xdoc;
+                using (WebResponse response = webRequest.GetResponse())
+                using (System.IO.Stream flux = response.GetResponseStream())
+                {
+                    xdoc = XDocument.Load(flux);
+                }
 
                 IEnumerable<XElement> items = xdoc.Element("carrousel").Elements("item");
 

@@ -155,7 +155,7 @@ namespace OBVETEC.Services.Impl
                 {
                     foreach (var header in response.Headers)
                     {
-                        if ("X-Total-Count".Equals(header.Key))
+                        if ("X-Total-Count".Equals(header.Key, StringComparison.OrdinalIgnoreCase))
                         {
                             if (header.Value != null && header.Value.Count() > 0)
                             {

@@ -22,16 +22,16 @@ namespace OBVETEC.Services.Impl
             try
             {
                 string urlApiGoogleMaps = HttpHelper.BaseUrl("OBVETEC_GEOCODING_URL", "https://maps.googleapis.com/") + "maps/api/geocode/json?address={0}&key={1}";
-                // Spaces become "+"; other characters in the address are sent unescaped.
-                JObject data = await HttpHelper.GetAsync(string.Format(urlApiGoogleMaps, adresse.Replace(" ", "+"), "YOUR_GOOGLE_MAPS_API_KEY"));
+                // The address is URL-encoded: spaces become "+", and "&", "#" or accents are escaped.
+                JObject data = await HttpHelper.GetAsync(string.Format(urlApiGoogleMaps, System.Net.WebUtility.UrlEncode(adresse), "YOUR_GOOGLE_MAPS_API_KEY"));
                 // Only the first geocoding result is used.
                 var location = data["results"].First["geometry"]["location"];
                 return new Position(location["lat"].ToObject<Double>(), location["lng"].ToObject<Double>());
             }
             catch (Exception) {
-                // Any failure, including no results, gives a default Position, so callers get (0,
-                // 0) rather than an error.
-                return new Position();
+                // Any failure, including no results, is passed on: the caller reports it instead
+                // of searching around (0, 0).
+                throw;
             }
         }
 
