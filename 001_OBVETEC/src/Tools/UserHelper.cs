@@ -354,13 +354,7 @@ namespace OBVETEC.Tools
             IAppMobileRestService santeClairService = DependencyService.Get<IAppMobileRestService>();
             try
             {
-                string token = await santeClairService.GetTokenSanteClair(login, password);
-                // A reply that comes after the session was erased, or replaced by another
-                // member's, is dropped.
-                if (login.Substring(1).Equals(NumAdherent))
-                {
-                    tokenSanteClair = token;
-                }
+                tokenSanteClair = await santeClairService.GetTokenSanteClair(login, password);
             }
             catch (TimeoutApplicationException)
             {
