@@ -147,7 +147,7 @@ namespace OBVETEC.Tools
             {
                 throw new TimeoutApplicationException();
             }
-            if ((int)response.StatusCode == 413)
+            if (response.StatusCode == HttpStatusCode.RequestEntityTooLarge)
             {
                 throw new RequestTooBigException();
             }

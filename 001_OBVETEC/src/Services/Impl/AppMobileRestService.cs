@@ -15,7 +15,7 @@ using Xamarin.Forms;
 namespace OBVETEC.Services.Impl
 {
     /// <summary>
-    /// Most calls here read the first value of the reply's first property (obj.First.First), so a
+    /// Most calls here read the first value of the reply's first property (First.First), so a
     /// reply with no properties throws.
     /// </summary>
     class AppMobileRestService : IAppMobileRestService
@@ -30,13 +30,12 @@ namespace OBVETEC.Services.Impl
             {
                 JObject jsonServeur = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/appmobile/version");
 
-                JObject obj = jsonServeur;
                 string version = null;
                 await Task.Run(() =>
                 {
                     // Takes the value of the first JSON property as the version string, whatever
                     // its name.
-                    version = obj.First.First.ToString();
+                    version = jsonServeur.First.First.ToString();
                 });
 
                 return version;
@@ -61,11 +60,10 @@ namespace OBVETEC.Services.Impl
             {
                 JObject jsonServeur = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/appmobile/password");
 
-                JObject obj = jsonServeur;
                 string url = null;
                 await Task.Run(() =>
                 {
-                    url = obj.First.First.ToString();
+                    url = jsonServeur.First.First.ToString();
                 });
 
                 return url;
@@ -89,11 +87,10 @@ namespace OBVETEC.Services.Impl
             {
                 JObject jsonServeur = await HttpHelper.GetAsync(HttpHelper.host + "api/v1/appmobile/contactmutuelle/" + numeroContrat + "/" + numeroAdherent);
 
-                JObject obj = jsonServeur;
                 ContactMutuelle cm = null;
                 await Task.Run(() =>
                 {
-                    cm = ((JToken)obj).ToObject<ContactMutuelle>();
+                    cm = jsonServeur.ToObject<ContactMutuelle>();
                 });
 
                 return cm;
@@ -117,12 +114,11 @@ namespace OBVETEC.Services.Impl
                 dic.Add("password", password);
                 JObject jsonServeur = await HttpHelper.PostAsync(HttpHelper.host + "api/v1/santeclair/generatetoken", dic);
 
-                JObject obj = jsonServeur;
                 string cm = null;
                 await Task.Run(() =>
                 {
                     // The token is the value of the reply's first property.
-                    cm = obj.First.First.ToString();
+                    cm = jsonServeur.First.First.ToString();
                 });
 
                 return cm;
@@ -166,7 +162,7 @@ namespace OBVETEC.Services.Impl
                 {
                     res = JsonConvert.DeserializeObject<List<string>>(oString);
                 });
-                return res; ;
+                return res;
             }
             catch (InvalidOperationException e)
             {
@@ -191,7 +187,7 @@ namespace OBVETEC.Services.Impl
                 {
                     res = JsonConvert.DeserializeObject<List<IndispoMain>>(oString);
                 });
-                return res; ;
+                return res;
             }
             catch (InvalidOperationException e)
             {

@@ -20,13 +20,12 @@ namespace OBVETEC.Services.Impl
             {
                 JObject jsonServeur = await HttpHelper.GetAsync(HttpHelper.host + "api/v2/attestations/" + numAdherent);
 
-                JObject obj = jsonServeur;
                 List<AttestationOE> listAttestations = new List<AttestationOE>();
                 await Task.Run(() =>
                 {
                     // Maps each element of the "data" array to an AttestationOE; a missing "data"
                     // token throws.
-                    listAttestations = ((JToken)obj).SelectToken("data").Select(s => s.ToObject<AttestationOE>()).ToList();
+                    listAttestations = jsonServeur.SelectToken("data").Select(s => s.ToObject<AttestationOE>()).ToList();
                 });
 
                 return listAttestations;

@@ -36,7 +36,7 @@ namespace OBVETEC.Services.Impl
 
                 JObject jsonServeur = await HttpHelper.PostAsync(HttpHelper.host + "api/v1/authentification/appmobileite", bodyRequest);
 
-                JToken obj = ((JToken)jsonServeur).SelectToken("informations");
+                JToken obj = jsonServeur.SelectToken("informations");
 
                 // A reply without an "informations" entry, or with an empty one, means no BPU, so
                 // the result is null.

@@ -29,14 +29,13 @@ namespace OBVETEC.Services.Impl
                                                                     + APIConstantes.QUERY_PARAM_VALUE_DOCTYPE_AVIS_ECHEANCE + "%2C" + APIConstantes.QUERY_PARAM_VALUE_DOCTYPE_APPELCOT + "&"
                                                                     + APIConstantes.QUERY_PARAM_GED_NUMADHERENT + "=" + numAdherent);
 
-                var avisEcheanceData = jsonRes;
 
                 List<DocumentGED> avisEcheance = new List<DocumentGED>();
                 await Task.Run(() =>
                 {
                     // Throws if the response has no "data" token, because Select is then called on
                     // null; an empty array yields an empty list.
-                    avisEcheance = avisEcheanceData.SelectToken("data").Select(s => s.ToObject<DocumentGED>()).ToList();
+                    avisEcheance = jsonRes.SelectToken("data").Select(s => s.ToObject<DocumentGED>()).ToList();
                 });
 
 
@@ -60,12 +59,11 @@ namespace OBVETEC.Services.Impl
                 // callers receive.
                 byte[] saveData = await HttpHelper.GetByteDocAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_GED_DOCUMENT_ID + idDocument);
 
-                var document = saveData;
 
                 string doc = null;
                 await Task.Run(() =>
                 {
-                    doc = Convert.ToBase64String(document);
+                    doc = Convert.ToBase64String(saveData);
 
                 });
 

@@ -30,12 +30,11 @@ namespace OBVETEC.Services.Impl
                 // The member number is wrapped in single quotes inside the criteres expression, so
                 // a quote inside it would alter that expression.
                 JObject jsonRes = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_CONTRATS + "?" + APIConstantes.QUERY_PARAM_CRITERES + "=numAdherent='" + numAdherent + "'");
-                var ContractContent = jsonRes;
 
                 List<Contrat> ContractList = new List<Contrat>();
                 await Task.Run(() =>
                 {
-                    ContractList = ContractContent.SelectToken("data").Select(s => s.ToObject<Contrat>()).ToList();
+                    ContractList = jsonRes.SelectToken("data").Select(s => s.ToObject<Contrat>()).ToList();
 
                 });
 
@@ -60,16 +59,15 @@ namespace OBVETEC.Services.Impl
                                                         + "?" + APIConstantes.QUERY_PARAM_CLIENT_NUMBER + "=" 
                                                         + UserHelper.ClientNumberAlmerys + "&"
                                                         + APIConstantes.QUERY_PARAM_NUMERO_ADHERENT + "=" + numAdherent);
-                var carteTPeContent = jsonRes;
 
                 List<CarteTP> carteTPeList = new List<CarteTP>();
                 await Task.Run(() =>
                 {
                     // Unlike the contract list, a missing "data" token is allowed here and gives
                     // an empty list.
-                    if (carteTPeContent.SelectToken("data")!=null)
+                    if (jsonRes.SelectToken("data")!=null)
                     {
-                        carteTPeList = carteTPeContent.SelectToken("data").Select(s => s.ToObject<CarteTP>()).ToList();
+                        carteTPeList = jsonRes.SelectToken("data").Select(s => s.ToObject<CarteTP>()).ToList();
                     }
                 });
 
@@ -191,7 +189,6 @@ namespace OBVETEC.Services.Impl
             {
                 JObject json = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_PARRAIN + "/" + bpuAdherent);
 
-                JObject data = json;
                 string code = null;
                 await Task.Run(() =>
                 {
@@ -199,7 +196,7 @@ namespace OBVETEC.Services.Impl
                     {
                         // A missing "code" token throws here and is swallowed, so the method
                         // returns null.
-                        code = data.SelectToken("code").ToString();
+                        code = json.SelectToken("code").ToString();
                         // A code holding "HTTP" is taken as an error text in place of a referral
                         // code, and becomes null.
                         if (code != null && code.Contains("HTTP"))
@@ -237,13 +234,12 @@ namespace OBVETEC.Services.Impl
                 }
 
                 JObject jsonRes = await HttpHelper.GetAsync(uri);
-                JObject groupeAffinitaireContent = jsonRes;
 
                 GroupeAffinitaireOE groupeAffinitaire = null;
                 await Task.Run(() => {
                     // The whole response object maps to the result, with no "data" wrapper as in
                     // the list endpoints.
-                    groupeAffinitaire = groupeAffinitaireContent.ToObject<GroupeAffinitaireOE>();
+                    groupeAffinitaire = jsonRes.ToObject<GroupeAffinitaireOE>();
                 });
 
                 
@@ -265,14 +261,13 @@ namespace OBVETEC.Services.Impl
             {
                 JObject jsonRes = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_PP + "?" + APIConstantes.QUERY_PARAM_PFL_USERLOGIN + "=" + UserHelper.IdentifiantLogin);
 
-                var preventionPluriellecontent = jsonRes;
 
                 string urlpp = null;
                 await Task.Run(() =>
                 {
                     // Takes the value of the first property in the response, whatever its name; an
                     // empty object throws a NullReferenceException.
-                    urlpp = preventionPluriellecontent.First.First.ToString();
+                    urlpp = jsonRes.First.First.ToString();
 
                 });
 

@@ -25,12 +25,11 @@ namespace OBVETEC.Services.Impl
                 // the criteres expression.
                 JObject jsonRes = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_COORDONNEE_BANCAIRE + "/?" + APIConstantes.QUERY_PARAM_CRITERES + "=" + "refCoordonneeBancaire.bpuPersonne='" + bpuPersonne + "'");
 
-                var CoordonneeBancaireContent = jsonRes;
 
                 List<CoordonneeBancaire> CoordonneeBancaireList = new List<CoordonneeBancaire>();
                 await Task.Run(() =>
                 {
-                    JToken JsonCoordonneeBancaireList = CoordonneeBancaireContent.SelectToken("data");
+                    JToken JsonCoordonneeBancaireList = jsonRes.SelectToken("data");
                     // A missing "data" token gives an empty list, not an exception.
                     if (JsonCoordonneeBancaireList != null)
                     {

@@ -26,12 +26,11 @@ namespace OBVETEC.Services.Impl
                 // The criteres filter on refCoordonnee.bpu, with the value in single quotes.
                 JObject jsonRes = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_COORDONNEE + "?" + APIConstantes.QUERY_PARAM_CRITERES + "=" + "refCoordonnee.bpu='" + bpuPersonne + "'");
 
-                var CoordonneeContent = jsonRes;
 
                 List<Coordonnee> CoordonneeList = new List<Coordonnee>();
                 await Task.Run(() =>
                 {
-                    JToken JsonCoordonneeList = CoordonneeContent.SelectToken("data");
+                    JToken JsonCoordonneeList = jsonRes.SelectToken("data");
                     if (JsonCoordonneeList != null)
                     {
                         CoordonneeList = JsonCoordonneeList.Select(s => s.ToObject<Coordonnee>()).ToList();

@@ -49,9 +49,8 @@ namespace OBVETEC.Services.Impl
                                                                                 + param);
 
                     // In this branch the statements come from the GS endpoint and are converted
-                    // one by one; list is filled inside the lambda, and resSimple is not used
-                    // afterwards.
-                    var resSimple = await Task.Run(async () =>
+                    // one by one; list is filled inside the lambda.
+                    await Task.Run(async () =>
                     {
                         List<Decompte> result = null;
                         JToken gsContent = json.SelectToken("data");
@@ -374,12 +373,11 @@ namespace OBVETEC.Services.Impl
                                                                 + "%3B" + AppConstantes.QUERY_ALMERYS_CRITERES_Date_Debut_Paiement + "=" + string.Format("{0:dd-MM-yyyy}", dateDebut)
                                                                 + "%3B" + AppConstantes.QUERY_ALMERYS_CRITERES_Date_Fin_Paiement + "=" + string.Format("{0:dd-MM-yyyy}", dateFin));
 
-                var doc = result;
                 string document = null;
                 await Task.Run(() =>
                 {
                     // Returns the "document" property as a string; a missing property throws here.
-                    document = doc.SelectToken("document").ToString();
+                    document = result.SelectToken("document").ToString();
                 });
 
 

@@ -116,12 +116,12 @@ namespace OBVETEC.Services.Impl
                     { "document.civilite", UserHelper.loggedPersonne.civilite },
                     { "document.nom", UserHelper.loggedPersonne.nom }
                 };
-                var envoyerDocuemntParEmailParamsOE = new EnvoyerDocumentParEmailParamsOE
+                var envoyerDocumentParEmailParamsOE = new EnvoyerDocumentParEmailParamsOE
                 {
                     destinataires = destinataires,
                     valeursGabarit = valeursGabarit
                 };
-                string json = JsonConvert.SerializeObject(envoyerDocuemntParEmailParamsOE);
+                string json = JsonConvert.SerializeObject(envoyerDocumentParEmailParamsOE);
                 await HttpHelper.PostAsync(string.Concat(HttpHelper.host, "api/v2/attestations/juridiques/", typeDocument, "/", nomDocument, "/envoyerParEmail"), json);
                 // True means only that PostAsync did not throw; the response body is not examined.
                 return true;
