@@ -144,13 +144,13 @@ namespace OBVETEC.Pages
                     // Broker-managed members send member number, surname and first name along with
                     // the exchange, except for the WEB type, which always takes the plain
                     // endpoint.
-                    if (UserHelper.IsIxraTia() && !"WEB".Equals(echange.type))
+                    if (UserHelper.IsGrasSavoye() && !"WEB".Equals(echange.type))
                     {
                         EchangeEnrichi echangeEnrichi = new EchangeEnrichi(echange);
                         echangeEnrichi.numAdherent = UserHelper.NumAdherent;
                         echangeEnrichi.nom = UserHelper.loggedPersonne.nom;
                         echangeEnrichi.prenom = UserHelper.loggedPersonne.prenom;
-                        res = await echangeService.PostEchangeIxraTiaAsync(echangeEnrichi);
+                        res = await echangeService.PostEchangeGrasSavoyeAsync(echangeEnrichi);
                     }
                     else
                     {

@@ -7,7 +7,7 @@ namespace OBVETEC.Services
     interface IEchangeRestService
     {
         Task<bool> PostEchangeAsync(EchangeOE echangeOE);
-        Task<bool> PostEchangeIxraTiaAsync(EchangeEnrichi echangeOE);
+        Task<bool> PostEchangeGrasSavoyeAsync(EchangeEnrichi echangeOE);
         Task<Dictionary<string, string>> consulterTypeDemande();
     }
 }

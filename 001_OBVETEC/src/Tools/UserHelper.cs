@@ -144,7 +144,7 @@ namespace OBVETEC.Tools
             }
         }
 
-        public static bool IsIxraTia()
+        public static bool IsGrasSavoye()
         {
             return isGrasSavoye;
         }

@@ -15,11 +15,11 @@ namespace OBVETEC.Pages.DataTemplateSelectors
 
         /// <summary>
         /// Every row of one list gets the same template, since the result depends only on
-        /// UserHelper.IsIxraTia().
+        /// UserHelper.IsGrasSavoye().
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            return UserHelper.IsIxraTia() ? SuiviDemandeGSTemplate : SuiviDemandeNonGSTemplate;
+            return UserHelper.IsGrasSavoye() ? SuiviDemandeGSTemplate : SuiviDemandeNonGSTemplate;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace OBVETEC.Services.Impl
 {
     /// <summary>
     /// Loads reimbursement statements and their count from one of two back ends, chosen by
-    /// UserHelper.IsIxraTia().
+    /// UserHelper.IsGrasSavoye().
     /// </summary>
     class DecompteRestService : IDecompteRestService
     {
@@ -41,7 +41,7 @@ namespace OBVETEC.Services.Impl
                 List<DecompteSante> list = new List<DecompteSante>();
 
 
-                if (UserHelper.IsIxraTia())
+                if (UserHelper.IsGrasSavoye())
                 {
                     json = await HttpHelper.GetAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_DECOMPTES_GS
                                                                                 + "?" + APIConstantes.QUERY_PARAM_CRITERES + "=" + APIConstantes.QUERY_PARAM_NUM_ADHERENT + "='" + UserHelper.numAdherent
@@ -130,7 +130,7 @@ namespace OBVETEC.Services.Impl
                 HttpResponseMessage response = null;
                 // The total count comes from the X-Total-Count header of a request limited to
                 // min=0, max=1, so almost no rows are transferred.
-                if (UserHelper.IsIxraTia())
+                if (UserHelper.IsGrasSavoye())
                 {
                     response = await HttpHelper.GetHttpResponseMessageAsync(APIConstantes.URL_BASE_API + APIConstantes.URL_DECOMPTES_GS
                                                                   + "?" + APIConstantes.QUERY_PARAM_CRITERES + "=" + APIConstantes.QUERY_PARAM_NUM_ADHERENT + "='" + UserHelper.numAdherent

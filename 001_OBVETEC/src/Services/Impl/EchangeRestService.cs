@@ -39,7 +39,7 @@ namespace OBVETEC.Services.Impl
             }
         }
 
-        public async Task<bool> PostEchangeIxraTiaAsync(EchangeEnrichi echangeOE)
+        public async Task<bool> PostEchangeGrasSavoyeAsync(EchangeEnrichi echangeOE)
         {
             try
             {
