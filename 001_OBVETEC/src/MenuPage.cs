@@ -12,8 +12,8 @@ namespace OBVETEC
         private MenuPage MyMenuPage;
         private CarouselView carouselView;
         private IndicatorView indicatorView;
-        private ContentView toto1;
-        private ListView toto2;
+        private ContentView contenuRemboursements;
+        private ListView listViewRemboursements;
 
         private static string Translate(string key)
         {
@@ -227,7 +227,7 @@ namespace OBVETEC
             listeRemboursements.SetBinding(ListView.ItemsSourceProperty, new Binding("ListViewItems"));
             listeRemboursements.SetBinding(IsVisibleProperty, new Binding("ListViewEmpty", converter: (IValueConverter)Resources["inverter"]));
             listeRemboursements.ItemTapped += Click_DetailRemboursement;
-            toto2 = listeRemboursements;
+            listViewRemboursements = listeRemboursements;
 
             ContentView contenuMesRemboursements = new ContentView()
             {
@@ -235,7 +235,7 @@ namespace OBVETEC
             };
             Grid.SetRow(contenuMesRemboursements, 1);
             contenuMesRemboursements.SetBinding(IsVisibleProperty, new Binding("Remboursements"));
-            toto1 = contenuMesRemboursements;
+            contenuRemboursements = contenuMesRemboursements;
 
             Label remboursementEmpty = new Label
             {

@@ -968,8 +968,8 @@ namespace OBVETEC.Pages
 		/// </summary>
 		public async void OnTapCallCpam(object sender, EventArgs e)
 		{
-			var ck = await DependencyService.Get<ICheckPermission>().CheckAndRequestPhonePermission();
-			if (ck.Equals(PermissionStatus.Granted))
+			var status = await DependencyService.Get<ICheckPermission>().CheckAndRequestPhonePermission();
+			if (status.Equals(PermissionStatus.Granted))
 			{
 				if (await DisplayAlert(AppResources.TitleAlertMessageCallCPAM, AppResources.MessageAlertCallCPAM, AppResources.Oui, AppResources.Non))
 				{
@@ -1042,7 +1042,7 @@ namespace OBVETEC.Pages
 					Text = "- "+garantie.Libelle,
 					VerticalTextAlignment = TextAlignment.Center,
 					HorizontalTextAlignment = TextAlignment.Start,
-					TextColor = Color.FromHex("#4E2583"),
+					TextColor = (Color)Application.Current.Resources["VioletOBVETEC"],
 					Margin = 0
 				};
 
@@ -1051,7 +1051,7 @@ namespace OBVETEC.Pages
 					Text = garantie.DateEffet,
 					VerticalTextAlignment = TextAlignment.Center,
 					HorizontalTextAlignment = TextAlignment.End,
-					TextColor = Color.FromHex("#4E2583"),
+					TextColor = (Color)Application.Current.Resources["VioletOBVETEC"],
 					Margin = 0
 				};
 

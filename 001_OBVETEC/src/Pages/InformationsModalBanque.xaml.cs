@@ -19,7 +19,7 @@ namespace OBVETEC.Pages {
                 Command = new Command(() => {
                     Shell.Current.FlyoutIsPresented = true;
                 })
-            }); ;
+            });
         }
 
         /// <summary>

@@ -14,10 +14,10 @@ using Xamarin.Essentials;
 
 namespace OBVETEC.Pages
 {
-    [QueryProperty( "GetActiverModeSante", "getActiverMode" )]
+    [QueryProperty( "GetActiverMode", "getActiverMode" )]
     public partial class RemboursementPage : ContentPage
     {
-        public string GetActiverModeSante
+        public string GetActiverMode
         {
             set
             {
@@ -189,7 +189,7 @@ namespace OBVETEC.Pages
 
             // The button padding is applied on Android only; other platforms return right after
             // the base sizing.
-            if( Device.RuntimePlatform != "Android" )
+            if( Device.RuntimePlatform != Device.Android )
                 return;
 
             // A width of -1 means the view has not been measured yet, so padding waits for a later
@@ -366,21 +366,21 @@ namespace OBVETEC.Pages
 
         public async void Click_Back( object sender, EventArgs e )
         {
-            await Shell.Current.GoToAsync( $"//accueil" );
+            await Shell.Current.GoToAsync( "//accueil" );
         }
 
         public async void onTap_btRelevesMensuels( object sender, EventArgs e )
         {
             AnalyticsHelper.trackEvent( "melrono-mes-remboursements", "clic", "melrono-bouton-mes-releves-mensuels | ecran-mes-remboursements" );
 
-            await Shell.Current.GoToAsync( $"remboursement_releves_mensuels" );
+            await Shell.Current.GoToAsync( "remboursement_releves_mensuels" );
         }
 
         public async void onTap_btDecomptesPrevoyance( object sender, EventArgs e )
         {
             AnalyticsHelper.trackEvent( "melrono-mes-remboursements", "clic", "melrono-bouton-mes-decomptes-prevoyance | ecran-mes-decomptes" );
 
-            await Shell.Current.GoToAsync( $"documents?getTypeDocuments=prevoyances" );
+            await Shell.Current.GoToAsync( "documents?getTypeDocuments=prevoyances" );
         }
 
         public void ActiverModeSante( object sender, EventArgs e )
@@ -434,7 +434,7 @@ namespace OBVETEC.Pages
         protected override bool OnBackButtonPressed()
         {
             // Returning true consumes the hardware back press after starting navigation home.
-            Shell.Current.GoToAsync( $"//accueil" );
+            Shell.Current.GoToAsync( "//accueil" );
 
             return true;
         }
@@ -460,7 +460,7 @@ namespace OBVETEC.Pages
             Shell.SetTitleView(this, new HeaderTitleView());
 
             var inverter = (IValueConverter)FindResource("inverter");
-            var separatorColor = Color.FromHex("#4E2583");
+            var separatorColor = (Color)Application.Current.Resources["VioletOBVETEC"];
 
             var layout = new AbsoluteLayout
             {

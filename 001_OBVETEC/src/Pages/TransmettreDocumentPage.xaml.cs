@@ -889,7 +889,7 @@ namespace OBVETEC.Pages
         {
             // The leading "//" makes this an absolute Shell route, so navigation goes to the
             // "accueil" route instead of pushing onto the current stack.
-            await Shell.Current.GoToAsync($"//accueil");
+            await Shell.Current.GoToAsync("//accueil");
         }
 
 
