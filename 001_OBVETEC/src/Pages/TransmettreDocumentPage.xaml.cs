@@ -233,11 +233,11 @@ namespace OBVETEC.Pages
         async void loadBeneficiaires()
         {
             IsBusy = true;
-            Dictionary<string, Personne> excludedPersonnes = new Dictionary<string, Personne>();
+            Dictionary<string, Personne> personnesParRang = new Dictionary<string, Personne>();
             // The signed-in member is stored under the rank key "01", so a beneficiary with that
             // rank is never added and the member sorts ahead of ranks such as "02" when the list
             // is ordered by key.
-            excludedPersonnes.Add("01", UserHelper.loggedPersonne);
+            personnesParRang.Add("01", UserHelper.loggedPersonne);
             List<string> bpuTraitees = new List<string>();
             bpuTraitees.Add(UserHelper.loggedPersonne.bpu);
             IPersonneRestService servicePersonne = DependencyService.Get<IPersonneRestService>();
@@ -253,7 +253,7 @@ namespace OBVETEC.Pages
                             // A person is added only once. Duplicates are caught both by bpu and
                             // by rank, and the rank check also keeps Dictionary.Add from throwing
                             // on a repeated key.
-                            if ((!bpuTraitees.Contains(b.bpuPersonne)) && (!excludedPersonnes.ContainsKey(b.rangAdherent)))
+                            if ((!bpuTraitees.Contains(b.bpuPersonne)) && (!personnesParRang.ContainsKey(b.rangAdherent)))
                             {
                                 if (b.dtDebValid != null)
                                 {
@@ -294,7 +294,7 @@ namespace OBVETEC.Pages
                                         if (p != null)
                                         {
                                             p.Clean();
-                                            excludedPersonnes.Add(b.rangAdherent, p);
+                                            personnesParRang.Add(b.rangAdherent, p);
                                             bpuTraitees.Add(b.bpuPersonne);
                                         }
                                     }
@@ -315,7 +315,7 @@ namespace OBVETEC.Pages
 
             // The ordering uses string keys, so ranks compare character by character. For example
             // "10" sorts before "2".
-            var items = from item in excludedPersonnes.OrderBy(item => item.Key) select item;
+            var items = from item in personnesParRang.OrderBy(item => item.Key) select item;
 
             ObservableCollection<OBVETEC.Entites.Personne.Personne> personnes = new ObservableCollection<OBVETEC.Entites.Personne.Personne>();
 
@@ -643,7 +643,7 @@ namespace OBVETEC.Pages
                     // other accepted file goes down the image path.
                     if (result.FileName.EndsWith("pdf", StringComparison.OrdinalIgnoreCase))
                     {
-                        string pdfBase64 = null; ;
+                        string pdfBase64 = null;
                         using (var ms = new MemoryStream())
                         {
                             // The whole PDF is copied into memory to feed the viewer as base64.
@@ -760,45 +760,45 @@ namespace OBVETEC.Pages
         private Dictionary<string, List<string>>  GetDictionnaryToDisplay()
         {
             Dictionary<string, List<string>> dictionnaire = new Dictionary<string, List<string>>();
-            List<string> temporaire = new List<string>();
-            temporaire.Add(AppResources.TransmettreDocumentPageTypeDefaut);
-            dictionnaire.Add(AppResources.TransmettreDocumentPageDomaineDefaut, temporaire);
+            List<string> typesDefaut = new List<string>();
+            typesDefaut.Add(AppResources.TransmettreDocumentPageTypeDefaut);
+            dictionnaire.Add(AppResources.TransmettreDocumentPageDomaineDefaut, typesDefaut);
             if (PermissionHelper.Nousecrire_Webtransfert_Sante)
             {
-                List<string> temporaire2 = new List<string>();
-                temporaire2.Add(AppResources.TransmettreDocumentPageTypeDefaut);
-                temporaire2.Add("Prestation optique");
-                temporaire2.Add("Prestation hospitalière");
-                temporaire2.Add("Prestation dentaire");
-                temporaire2.Add("Médecine douce / Prévention (Ostéo, Psychologue, Pédicure, etc.)");
-                temporaire2.Add("Décompte Assurance Maladie obligatoire");
-                temporaire2.Add("Autre document de remboursement santé");
-                dictionnaire.Add("Remboursement Santé", temporaire2);
+                List<string> types = new List<string>();
+                types.Add(AppResources.TransmettreDocumentPageTypeDefaut);
+                types.Add("Prestation optique");
+                types.Add("Prestation hospitalière");
+                types.Add("Prestation dentaire");
+                types.Add("Médecine douce / Prévention (Ostéo, Psychologue, Pédicure, etc.)");
+                types.Add("Décompte Assurance Maladie obligatoire");
+                types.Add("Autre document de remboursement santé");
+                dictionnaire.Add("Remboursement Santé", types);
             }
 
             if (PermissionHelper.Nousecrire_Webtransfert_Prevoyance)
             {
-                List<string> temporaire2 = new List<string>();
-                temporaire2.Add(AppResources.TransmettreDocumentPageTypeDefaut);
-                temporaire2.Add("Imprimé de demande d'indemnisation Maintien de salaire");
-                temporaire2.Add("Imprimé de demande d'indemnisation Maintien des primes");
-                temporaire2.Add("Bulletin de salaire");
-                temporaire2.Add("Arrêté administratif pour incapacité de travail/mi-temps thérapeutique");
-                temporaire2.Add("Facture pour la dépendance");
-                temporaire2.Add("Autre document d’indemnisation prévoyance");
-                dictionnaire.Add("Indemnisation prévoyance", temporaire2);
+                List<string> types = new List<string>();
+                types.Add(AppResources.TransmettreDocumentPageTypeDefaut);
+                types.Add("Imprimé de demande d'indemnisation Maintien de salaire");
+                types.Add("Imprimé de demande d'indemnisation Maintien des primes");
+                types.Add("Bulletin de salaire");
+                types.Add("Arrêté administratif pour incapacité de travail/mi-temps thérapeutique");
+                types.Add("Facture pour la dépendance");
+                types.Add("Autre document d’indemnisation prévoyance");
+                dictionnaire.Add("Indemnisation prévoyance", types);
             }
             if (PermissionHelper.Nousecrire_Webtransfert_Majcontrat)
             {
-                List<string> temporaire2 = new List<string>();
-                temporaire2.Add(AppResources.TransmettreDocumentPageTypeDefaut);
-                temporaire2.Add("RIB/RIP/IBAN");
-                temporaire2.Add("Arrêté administratif");
-                temporaire2.Add("Formulaire de changement d’offre");
-                temporaire2.Add("Bulletin d’adhésion aux garanties facultatives");
-                temporaire2.Add("Formulaire de changement de situation personnelle ou professionnelle");
-                temporaire2.Add("Autre document de mise à jour de votre contrat");
-                dictionnaire.Add("Mise à jour de votre contrat", temporaire2);
+                List<string> types = new List<string>();
+                types.Add(AppResources.TransmettreDocumentPageTypeDefaut);
+                types.Add("RIB/RIP/IBAN");
+                types.Add("Arrêté administratif");
+                types.Add("Formulaire de changement d’offre");
+                types.Add("Bulletin d’adhésion aux garanties facultatives");
+                types.Add("Formulaire de changement de situation personnelle ou professionnelle");
+                types.Add("Autre document de mise à jour de votre contrat");
+                dictionnaire.Add("Mise à jour de votre contrat", types);
             }
             if (PermissionHelper.Nousecrire_Webtransfert_Assu_Emprunt)
             {
@@ -810,15 +810,15 @@ namespace OBVETEC.Pages
             }
             if (PermissionHelper.Nousecrire_Webtransfert_Estimationremboursement)
             {
-                List<string> temporaire17 = new List<string>();
-                temporaire17.Add(AppResources.TransmettreDocumentPageTypeDefaut);
-                temporaire17.Add("Dentaire");
-                temporaire17.Add("Optique");
-                temporaire17.Add("Hospitalisation");
-                temporaire17.Add("Audiologie");
-                temporaire17.Add("Chirurgie laser de l'œil");
-                temporaire17.Add("Appareillage, prothèses mammaires et capillaires");
-                dictionnaire.Add("Estimation de remboursement / Devis Santé", temporaire17);
+                List<string> types = new List<string>();
+                types.Add(AppResources.TransmettreDocumentPageTypeDefaut);
+                types.Add("Dentaire");
+                types.Add("Optique");
+                types.Add("Hospitalisation");
+                types.Add("Audiologie");
+                types.Add("Chirurgie laser de l'œil");
+                types.Add("Appareillage, prothèses mammaires et capillaires");
+                dictionnaire.Add("Estimation de remboursement / Devis Santé", types);
             }
             if (PermissionHelper.Nousecrire_Webtransfert_Autresdomaines)
             {
