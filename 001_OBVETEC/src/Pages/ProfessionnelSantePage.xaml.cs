@@ -177,7 +177,6 @@ namespace OBVETEC.Pages
             ViewCell viewCell = (ViewCell)sender;
             if (viewCell.View != null)
             {
-                Color defaultcolor = viewCell.View.BackgroundColor;
                 if (!viewCell.View.BackgroundColor.Equals(Color.FromHex("#E3E3E3")))
                 {
                     if (!viewCell.View.BackgroundColor.Equals(Color.FromHex("#EEEEEE")))
@@ -319,12 +318,12 @@ namespace OBVETEC.Pages
 
             foreach (ProSantePageItem item in (IList)listViewProSante.ItemsSource)
             {
-                var pinwas = new Position(item.Latitude, item.Longitude);
+                var positionPin = new Position(item.Latitude, item.Longitude);
 
                 var pin = new Pin
                 {
                     Type = PinType.Place,
-                    Position = pinwas,
+                    Position = positionPin,
                     Label = item.NomPrenom + " - " + item.Telephone,
                     Address = item.Adresse + " " + item.CodePostal + " " + item.Ville
                 };
@@ -429,14 +428,7 @@ namespace OBVETEC.Pages
                         return;
                     }
 
-                    // Always true once the service has placed the postal code, so the list and
-                    // the map are built for that position.
-                    bool positionSetted = true;
-
-                    if (positionSetted)
-                    {
-                        await LoadListData(position.Latitude, position.Longitude);
-                    }
+                    await LoadListData(position.Latitude, position.Longitude);
 
                     if (IsLabelDisplay)
                     {
@@ -482,10 +474,7 @@ namespace OBVETEC.Pages
                         OnPropertyChanged("IsListeDisplay");
                     }
 
-                    if (positionSetted)
-                    {
-                        Create_Map(position);
-                    }
+                    Create_Map(position);
 
                     IsNbResultatDisplay = true;
                     OnPropertyChanged("NbResultList");
