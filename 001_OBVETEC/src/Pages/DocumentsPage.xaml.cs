@@ -178,8 +178,7 @@ namespace OBVETEC.Pages
                 return;
             }
 
-            object bindingContext = tapImg.BindingContext;
-            var document = bindingContext as Document;
+            var document = tapImg.BindingContext as Document;
             if (document == null)
             {
                 return;
@@ -271,15 +270,15 @@ namespace OBVETEC.Pages
                 // Avis d'échéance entries are the GED labels whose files carry no PIECE_APPELCOT
                 // piece; labels with a null file list are dropped here and also excluded from the
                 // appel de cotisations query below.
-                List<DocumentGED> appelCotisations = etiquettes.Where(o => o.fichiers != null && o.fichiers.Where(y => "PIECE_APPELCOT".Equals(y.codePiece)).Count() == 0).ToList();
+                List<DocumentGED> avisEcheances = etiquettes.Where(o => o.fichiers != null && o.fichiers.Where(y => "PIECE_APPELCOT".Equals(y.codePiece)).Count() == 0).ToList();
                 // Starts at the Unix epoch so that any archived avis date replaces it; if no avis
                 // has a date, every dated appel de cotisations passes the filter below.
                 DateTime dateTimeMaxAE = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-                if (appelCotisations != null && appelCotisations.Count != 0)
+                if (avisEcheances != null && avisEcheances.Count != 0)
                 {
                     int i_compteurAE = 1;
-                    foreach (DocumentGED o in appelCotisations)
+                    foreach (DocumentGED o in avisEcheances)
                     {
                         if (o.fichiers != null && o.fichiers.Count != 0)
                         {
@@ -331,7 +330,7 @@ namespace OBVETEC.Pages
                                 // selected, so a single avis keeps its plain label; labels without
                                 // a matching file still count towards Count but do not consume a
                                 // number.
-                                if (appelCotisations.Count > 1)
+                                if (avisEcheances.Count > 1)
                                 {
                                     document.Libelle += " - " + i_compteurAE.ToString();
                                     i_compteurAE++;

@@ -93,7 +93,6 @@ namespace OBVETEC.Pages
         private async void loadData()
         {
             IsBusy = true;
-            ResourceManager rm = new ResourceManager("OBVETEC.AppResources", typeof(TranslateExtension).GetTypeInfo().Assembly);
             CultureInfo ci = DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
 
             try
@@ -380,7 +379,7 @@ namespace OBVETEC.Pages
 			// liste des demandes
 			listViewDemande = new ListView(ListViewCachingStrategy.RecycleElement)
 			{
-				SeparatorColor = Color.FromRgb(78, 37, 131),
+				SeparatorColor = (Color)Ressource("VioletOBVETEC"),
 				HasUnevenRows = true,
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				ItemTemplate = selecteur
