@@ -80,7 +80,7 @@ namespace OBVETEC.Pages
             Dictionary<string, string> typeEnum = new Dictionary<string, string>();
             // Added first so it becomes index 0 in the picker; its null code is never sent because
             // the send check rejects this label.
-            typeEnum.Add((string)AppResources.NousEcrirePageObjetDefaut, null);
+            typeEnum.Add(AppResources.NousEcrirePageObjetDefaut, null);
             typeEnum.Add("Votre dossier action sociale", "ACTION_SOCIALE");
             typeEnum.Add("Votre dossier caution immobilière", "CAUTION_IMMO");
             typeEnum.Add("Le changement de vos coordonnées", "CHANGEMENT_COORD");

@@ -8,7 +8,7 @@ using Xamarin.Forms.Xaml;
 namespace OBVETEC.Pages
 {
 	[QueryProperty("GetNumeroLigneRemboursement", "getNumeroLigneRemboursement")]
-	public partial class RemboursementDetailPage : global::Xamarin.Forms.ContentPage
+	public partial class RemboursementDetailPage : ContentPage
 	{
 		public ObservableCollection<OBVETEC.Entites.Decompte.ActeMedical> ListViewItems { get; set; }
 		public OBVETEC.Entites.Decompte.DecompteSante DecompteSante { get; set; }
