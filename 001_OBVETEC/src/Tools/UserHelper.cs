@@ -275,21 +275,21 @@ namespace OBVETEC.Tools
 
                 // This call passes no contract number and sets the client number and the
                 // GRAS_SAVOYE flag for the whole account.
-                GroupeAffinitaireOE obj = await serviceContrat.GetGroupeAffinitaire(null, numAdherent);
-                ClientNumberAlmerys = obj.codeClientAlmerys;
+                GroupeAffinitaireOE groupeAffinitaire = await serviceContrat.GetGroupeAffinitaire(null, numAdherent);
+                ClientNumberAlmerys = groupeAffinitaire.codeClientAlmerys;
 
-                isGrasSavoye = ("GRAS_SAVOYE_MB".Equals(obj.codeGroupeAffinitaire) || "GRAS_SAVOYE_HMB".Equals(obj.codeGroupeAffinitaire));
+                isGrasSavoye = ("GRAS_SAVOYE_MB".Equals(groupeAffinitaire.codeGroupeAffinitaire) || "GRAS_SAVOYE_HMB".Equals(groupeAffinitaire.codeGroupeAffinitaire));
 
                 // Contracts with no affinity group are dropped. Contracts whose group contains
                 // LAMIE are dropped but remembered.
                 foreach (Contrat Contrat in TmpContrats)
                 {
-                    obj = await serviceContrat.GetGroupeAffinitaire(Contrat.numContrat, Contrat.numAdherent);
-                    if (obj == null || obj.codeGroupeAffinitaire == null)
+                    groupeAffinitaire = await serviceContrat.GetGroupeAffinitaire(Contrat.numContrat, Contrat.numAdherent);
+                    if (groupeAffinitaire == null || groupeAffinitaire.codeGroupeAffinitaire == null)
                     {
                         continue;
                     }
-                    if (obj.codeGroupeAffinitaire.Contains("LAMIE"))
+                    if (groupeAffinitaire.codeGroupeAffinitaire.Contains("LAMIE"))
                     {
                         WasLamie = true;
                     }

@@ -36,17 +36,17 @@ namespace OBVETEC.Services.Impl
 
                 JObject jsonServeur = await HttpHelper.PostAsync(HttpHelper.host + "api/v1/authentification/appmobileite", bodyRequest);
 
-                JToken obj = jsonServeur.SelectToken("informations");
+                JToken informations = jsonServeur.SelectToken("informations");
 
                 // A reply without an "informations" entry, or with an empty one, means no BPU, so
                 // the result is null.
-                if(obj == null || obj.First == null)
+                if(informations == null || informations.First == null)
                 {
                     return null;
                 }
 
                 // Strips the "BPU::" or "bpu::" prefix, e.g. "BPU::123" gives "123".
-                return obj.First.ToString().Replace("BPU::", "").Replace("bpu::", "");
+                return informations.First.ToString().Replace("BPU::", "").Replace("bpu::", "");
             }
             catch (TimeoutApplicationException)
             {
