@@ -20,7 +20,7 @@ namespace OBVETEC.Droid.Renderer
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Picker> e)
         {
             base.OnElementChanged(e);
-            var e1 = e.NewElement as SimpleCustomPicker;
+            var picker = e.NewElement as SimpleCustomPicker;
             if (Control != null)
             {
                
@@ -28,20 +28,20 @@ namespace OBVETEC.Droid.Renderer
                 {
                     // Padding goes to the control without dp conversion. Setting a chevron
                     // resource afterwards replaces the background color set just before it.
-                    Control.SetPadding((int)e1.Padding.Left, (int)e1.Padding.Top,(int)e1.Padding.Right,(int)e1.Padding.Bottom); 
-                    Control.SetBackgroundColor(e1.BackgroundColor.ToAndroid());
+                    Control.SetPadding((int)picker.Padding.Left, (int)picker.Padding.Top,(int)picker.Padding.Right,(int)picker.Padding.Bottom); 
+                    Control.SetBackgroundColor(picker.BackgroundColor.ToAndroid());
                     
-                    if("down_arrow".Equals(e1.ChevronName))
+                    if("down_arrow".Equals(picker.ChevronName))
                     {
                         Control.SetBackgroundResource(OBVETEC.Droid.Resource.Drawable.down_arrow);
                     }
-                    else if ("down_arrow_violet".Equals(e1.ChevronName))
+                    else if ("down_arrow_violet".Equals(picker.ChevronName))
                     {
                         Control.SetBackgroundResource(OBVETEC.Droid.Resource.Drawable.down_arrow_violet);
                     }
                     
                     Control.Gravity = Android.Views.GravityFlags.Start | Android.Views.GravityFlags.CenterVertical;
-                    Control.SetTextColor(e1.TextColor.ToAndroid());
+                    Control.SetTextColor(picker.TextColor.ToAndroid());
                     // Text size 14 is in scaled pixels, the TextView default unit.
                     Control.TextSize = 14;
                 }

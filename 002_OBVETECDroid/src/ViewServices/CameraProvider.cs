@@ -99,35 +99,35 @@ namespace OBVETEC.Droid.ViewServices
         public static byte[] ResizeImageAndroid(byte[] imageData, float width, float height)
         {
             // Load the bitmap
-            Bitmap bitmapeOrigine = BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length);
+            Bitmap bitmapOrigine = BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length);
             float finalWidth, finalHeight;
 
             //Largeur et Hauteur de l'image origine
-            float w = bitmapeOrigine.Width;
-            float h = bitmapeOrigine.Height;
+            float w = bitmapOrigine.Width;
+            float h = bitmapOrigine.Height;
 
             // Largueur et Hauteur de resise
-            float rApport = height / h;
-            float rTaille = width / w;
+            float ratioHauteur = height / h;
+            float ratioLargeur = width / w;
             // Min of the two ratios makes the larger side fit the bound, and a ratio above 1 is
             // not used, so smaller images keep their size. A 3000x2000 photo gives ratios 0.75
             // and 0.5, so the result is 1500x1000.
-            float rFinal = Java.Lang.Math.Min(1, Java.Lang.Math.Min(rApport, rTaille));
+            float ratioFinal = Java.Lang.Math.Min(1, Java.Lang.Math.Min(ratioHauteur, ratioLargeur));
 
-            finalWidth = (new Java.Lang.Float(w * rFinal)).IntValue();
-            finalHeight = (new Java.Lang.Float(h * rFinal)).IntValue();
+            finalWidth = (new Java.Lang.Float(w * ratioFinal)).IntValue();
+            finalHeight = (new Java.Lang.Float(h * ratioFinal)).IntValue();
 
-            Bitmap newbitmapeResized = Bitmap.CreateScaledBitmap(bitmapeOrigine, (int)finalWidth, (int)finalHeight, false);
+            Bitmap bitmapRedimensionne = Bitmap.CreateScaledBitmap(bitmapOrigine, (int)finalWidth, (int)finalHeight, false);
             // Android hands back the original itself when the size is unchanged.
-            if (newbitmapeResized != bitmapeOrigine)
+            if (bitmapRedimensionne != bitmapOrigine)
             {
-                bitmapeOrigine.Recycle();
+                bitmapOrigine.Recycle();
             }
             using (MemoryStream ms = new MemoryStream())
             {
                 // JPEG quality 75 out of 100.
-                newbitmapeResized.Compress(Bitmap.CompressFormat.Jpeg, 75, ms);
-                newbitmapeResized.Recycle();
+                bitmapRedimensionne.Compress(Bitmap.CompressFormat.Jpeg, 75, ms);
+                bitmapRedimensionne.Recycle();
                 return ms.ToArray();
             }
         }
