@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
-using System.Resources;
 using System.Timers;
 using OBVETEC.Entites.Suivi;
 using OBVETEC.Resx;
